@@ -1,0 +1,12 @@
+namespace Brarovo.Framework.Common.Print.Tags.Xml
+{
+    public class Column : ColumnBase
+    {
+        public const string TagName = "column";
+
+        public Column(params object[] attrs)
+            : base(TagName, attrs)
+        {
+        }
+    }
+}
