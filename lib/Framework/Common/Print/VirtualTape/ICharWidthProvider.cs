@@ -1,0 +1,7 @@
+namespace Brarovo.Framework.Common.Print.VirtualTape
+{
+    public interface ICharWidthProvider
+    {
+        int GetWidth(char c);
+    }
+}
