@@ -1,0 +1,26 @@
+using System;
+using System.IO;
+
+namespace Brarovo.CashServer.Services.Helpers
+{
+    public static class HomePathHelper
+    {
+        public static string HomePath { get; private set; }
+
+        public static string ConfigFile => Path.Combine(HomePath, "Config.xml");
+
+        public static string LogsPath => Path.Combine(HomePath, "Logs");
+
+        /// <summary>
+        /// A program installed under Program Files may not write beside itself, so its home is then
+        /// in the user's local application data.
+        /// </summary>
+        public static void InitOverridedHomePath(bool appHasWriteRestrictions)
+        {
+            HomePath = appHasWriteRestrictions
+                ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "velvoBex.Net")
+                : AppContext.BaseDirectory;
+            Directory.CreateDirectory(HomePath);
+        }
+    }
+}
