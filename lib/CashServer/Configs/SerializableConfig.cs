@@ -1,5 +1,7 @@
+using System;
 using System.Globalization;
 using System.Xml.Serialization;
+using Brarovo.CashServer.Data;
 
 namespace Brarovo.CashServer.Configs
 {
@@ -27,5 +29,36 @@ namespace Brarovo.CashServer.Configs
         public bool EnableExperimentalInternalApi { get; set; }
 
         public bool EnableExperimentalExternalApi { get; set; }
+
+        public CashServerRoutine Routine { get; set; } = CashServerRoutine.TableManagement;
+
+        public ConfigInstance<CafeSetup> CafeSetup { get; set; } = new ConfigInstance<CafeSetup>();
+
+        public DeliverySettings DeliverySettings { get; set; } = new DeliverySettings();
+
+        public FrontCorporatedProperties CorporatedProperties { get; set; } = new FrontCorporatedProperties();
+
+        public bool CanSelectPeriodInServerReports { get; set; }
+
+        /// <summary>
+        /// Guest bills are printed on the default cash register as well.
+        /// </summary>
+        public bool PrintBillsOnCashRegister { get; set; }
+
+        public Guid? DefaultCashRegisterId { get; set; }
+
+        public Guid? ReportPrinterId { get; set; }
+
+        /// <summary>
+        /// This terminal's own bill printer, used instead of the section's where the caller allows it.
+        /// </summary>
+        public Guid? BillPrinterId { get; set; }
+
+        /// <summary>
+        /// The section whose printers print the documents made on this terminal.
+        /// </summary>
+        public Guid? DocumentSectionId { get; set; }
+
+        public Guid? FastFoodSectionId { get; set; }
     }
 }

@@ -67,8 +67,8 @@ namespace Brarovo.Framework.Common.Print.VirtualTape
                 case Center.TagName:
                     Add(Wrap(element.Value, width).Select(line => Align(line, width, AlignAttr.CenterValue)));
                     break;
-                case Pair.TagName:
-                    PrintPair((string)element.Attribute(Pair.LeftAttrName), (string)element.Attribute(Pair.RightAttrName));
+                case Tags.Xml.Pair.TagName:
+                    PrintPair((string)element.Attribute(Tags.Xml.Pair.LeftAttrName), (string)element.Attribute(Tags.Xml.Pair.RightAttrName));
                     break;
                 case Line.TagName:
                     Add(new[] { Fill(Hyphen, width) });

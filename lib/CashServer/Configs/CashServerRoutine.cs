@@ -1,0 +1,8 @@
+namespace Brarovo.CashServer.Configs
+{
+    public enum CashServerRoutine
+    {
+        TableManagement,
+        FastFood
+    }
+}

@@ -1,0 +1,7 @@
+namespace Brarovo.CashServer.Services.Data
+{
+    public interface ICashRegister : IAgentDevice
+    {
+        int Number { get; }
+    }
+}

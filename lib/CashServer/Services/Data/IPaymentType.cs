@@ -1,0 +1,7 @@
+namespace Brarovo.CashServer.Services.Data
+{
+    public interface IPaymentType : IEntity
+    {
+        string Name { get; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Brarovo.CashServer.Services.Data
+{
+    public interface IPrintingDevice : IAgentDevice
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Brarovo.CashServer.Services.Data
+{
+    public interface IRole : IEntity
+    {
+        string Name { get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Brarovo.CashServer.Services.Data
+{
+    public interface IUser : IEntity
+    {
+        string Name { get; }
+
+        bool IsEmployee { get; }
+    }
+}

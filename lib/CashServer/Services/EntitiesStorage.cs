@@ -1,0 +1,37 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Brarovo.CashServer.Services.Data;
+
+namespace Brarovo.CashServer.Services
+{
+    /// <summary>
+    /// The entities the terminal works with, kept in memory and found by type and id.
+    /// </summary>
+    public class EntitiesStorage
+    {
+        private readonly List<IEntity> entities = new List<IEntity>();
+
+        public void Add(IEntity entity)
+        {
+            lock (entities)
+                entities.Add(entity);
+        }
+
+        public T Get<T>(Guid id) where T : class, IEntity
+        {
+            return TryGet<T>(id) ?? throw new KeyNotFoundException(typeof(T).Name + " " + id + " is not in the storage.");
+        }
+
+        public T TryGet<T>(Guid id) where T : class, IEntity
+        {
+            return GetAll<T>(entity => entity.Id == id).FirstOrDefault();
+        }
+
+        public IReadOnlyList<T> GetAll<T>(Func<T, bool> predicate = null) where T : class
+        {
+            lock (entities)
+                return entities.OfType<T>().Where(predicate ?? (_ => true)).ToList();
+        }
+    }
+}

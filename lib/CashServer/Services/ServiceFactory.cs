@@ -1,0 +1,38 @@
+using Brarovo.CashServer.Configs;
+using Brarovo.Framework.Common.DependencyInjection;
+
+namespace Brarovo.CashServer.Services
+{
+    public class ServiceFactory : IServiceFactory
+    {
+        public ServiceFactory(ICashChequeService cashCheques)
+        {
+            CashCheques = cashCheques;
+            LocalDevices = new LocalDevicesService(this);
+            Documents = new DocumentsService(this);
+            Orders = new OrdersService(this);
+        }
+
+        /// <summary>
+        /// The container's single instance.
+        /// </summary>
+        public static IServiceFactory Instance
+        {
+            get { return (IServiceFactory)RuntimeProxyContainer.Services.GetService(typeof(IServiceFactory)); }
+        }
+
+        public SerializableConfig Config { get; set; } = new SerializableConfig();
+
+        public EntitiesStorage ServerEntities { get; } = new EntitiesStorage();
+
+        public LocalDevicesService LocalDevices { get; }
+
+
+        public ICashChequeService CashCheques { get; }
+
+        public DocumentsService Documents { get; }
+
+        public OrdersService Orders { get; }
+
+    }
+}

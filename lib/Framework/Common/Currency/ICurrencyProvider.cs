@@ -1,0 +1,7 @@
+namespace Brarovo.Framework.Common.Currency
+{
+    public interface ICurrencyProvider
+    {
+        string CurrencyName { get; }
+    }
+}
