@@ -23,5 +23,7 @@ namespace Brarovo.CashServer.Services
 
         OrdersService Orders { get; }
 
+        UsersService Users { get; }
+
     }
 }

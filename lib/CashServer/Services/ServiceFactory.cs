@@ -11,6 +11,7 @@ namespace Brarovo.CashServer.Services
             LocalDevices = new LocalDevicesService(this);
             Documents = new DocumentsService(this);
             Orders = new OrdersService(this);
+            Users = new UsersService();
         }
 
         /// <summary>
@@ -33,6 +34,8 @@ namespace Brarovo.CashServer.Services
         public DocumentsService Documents { get; }
 
         public OrdersService Orders { get; }
+
+        public UsersService Users { get; }
 
     }
 }
