@@ -1,0 +1,11 @@
+using System;
+
+namespace Brarovo.Front.Common.MVCFramework.ModelInterfaces.TimeManagement
+{
+    public interface IAttendancesTimeIntervalModel
+    {
+        DateTime Begin { get; }
+
+        DateTime End { get; }
+    }
+}
