@@ -17,9 +17,9 @@ using Brarovo.Framework.Common;
 using Brarovo.Framework.Common.Print.Tags.Xml;
 using Brarovo.CashServer.Services.Data.ReportSettings.Interfaces;
 using Brarovo.CashServer.Services.Data.Reports;
-using Brarovo.Common.Collections;
 using Brarovo.Front.Common.ValueConverters;
 using Column = Brarovo.Framework.Common.Print.Tags.Xml.Column;
+using Pair = Brarovo.Framework.Common.Print.Tags.Xml.Pair;
 
 namespace Brarovo.Front.Main.Reports
 {
