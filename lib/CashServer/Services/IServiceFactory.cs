@@ -14,6 +14,11 @@ namespace Brarovo.CashServer.Services
         /// </summary>
         EntitiesStorage ServerEntities { get; }
 
+        /// <summary>
+        /// The entities this terminal makes itself: its orders.
+        /// </summary>
+        EntitiesStorage FrontEntities { get; }
+
         LocalDevicesService LocalDevices { get; }
 
 
@@ -24,6 +29,8 @@ namespace Brarovo.CashServer.Services
         OrdersService Orders { get; }
 
         UsersService Users { get; }
+
+        ReportsService Reports { get; }
 
     }
 }

@@ -12,6 +12,7 @@ namespace Brarovo.CashServer.Services
             Documents = new DocumentsService(this);
             Orders = new OrdersService(this);
             Users = new UsersService();
+            Reports = new ReportsService();
         }
 
         /// <summary>
@@ -26,6 +27,8 @@ namespace Brarovo.CashServer.Services
 
         public EntitiesStorage ServerEntities { get; } = new EntitiesStorage();
 
+        public EntitiesStorage FrontEntities { get; } = new EntitiesStorage();
+
         public LocalDevicesService LocalDevices { get; }
 
 
@@ -36,6 +39,8 @@ namespace Brarovo.CashServer.Services
         public OrdersService Orders { get; }
 
         public UsersService Users { get; }
+
+        public ReportsService Reports { get; }
 
     }
 }

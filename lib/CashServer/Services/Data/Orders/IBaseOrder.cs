@@ -19,6 +19,11 @@ namespace Brarovo.CashServer.Services.Data.Orders
 
         DateTime? CloseTime { get; }
 
+        /// <summary>
+        /// The cash register the order was closed on; null while it is open.
+        /// </summary>
+        ICashRegister CashRegister { get; }
+
         IEnumerable<IOrderItem> Items { get; }
 
         IEnumerable<IPaymentItem> Payments { get; }

@@ -19,6 +19,8 @@ namespace Brarovo.CashServer.Services.EntityBuilders.Orders
 
         public DateTime? CloseTime { get; set; }
 
+        public ICashRegister CashRegister { get; set; }
+
         public List<IOrderItem> Items { get; } = new List<IOrderItem>();
 
         public List<IPaymentItem> Payments { get; } = new List<IPaymentItem>();
