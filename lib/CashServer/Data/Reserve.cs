@@ -4,6 +4,7 @@ using System.Linq;
 using System.Xml.Serialization;
 using Brarovo.CashServer.Services;
 using Brarovo.CashServer.Services.Data;
+using Brarovo.CashServer.Services.Data.Orders;
 
 namespace Brarovo.CashServer.Data
 {
@@ -32,5 +33,8 @@ namespace Brarovo.CashServer.Data
         public int GuestsCount { get; set; }
 
         public string Comment { get; set; }
+
+        [XmlIgnore]
+        public IBaseOrder Order { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Brarovo.CashServer.Services.Data.Orders;
 
 namespace Brarovo.CashServer.Services.Data
 {
@@ -14,5 +15,10 @@ namespace Brarovo.CashServer.Services.Data
         int GuestsCount { get; }
 
         string Comment { get; }
+
+        /// <summary>
+        /// What a banquet has ordered beforehand; null for a reserve with no order.
+        /// </summary>
+        IBaseOrder Order { get; }
     }
 }
