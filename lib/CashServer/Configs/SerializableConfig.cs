@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Xml.Serialization;
 using Brarovo.CashServer.Data;
@@ -60,5 +61,15 @@ namespace Brarovo.CashServer.Configs
         public Guid? DocumentSectionId { get; set; }
 
         public Guid? FastFoodSectionId { get; set; }
+
+        /// <summary>
+        /// Custom report templates; a report with none is printed from its built-in markup.
+        /// </summary>
+        public List<StiReportTemplate> StiReportTemplates { get; set; } = new List<StiReportTemplate>();
+
+        /// <summary>
+        /// Stickers made from custom templates are kept as files as well.
+        /// </summary>
+        public bool SaveStiStickersToFile { get; set; }
     }
 }
