@@ -16,6 +16,7 @@ namespace Brarovo.CashServer.Services
 
         LocalDevicesService LocalDevices { get; }
 
+        CashRegisterService CashRegister { get; }
 
         ICashChequeService CashCheques { get; }
 

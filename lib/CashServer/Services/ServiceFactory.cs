@@ -9,6 +9,7 @@ namespace Brarovo.CashServer.Services
         {
             CashCheques = cashCheques;
             LocalDevices = new LocalDevicesService(this);
+            CashRegister = new CashRegisterService(this);
             Documents = new DocumentsService(this);
             Orders = new OrdersService(this);
         }
@@ -27,6 +28,7 @@ namespace Brarovo.CashServer.Services
 
         public LocalDevicesService LocalDevices { get; }
 
+        public CashRegisterService CashRegister { get; }
 
         public ICashChequeService CashCheques { get; }
 
