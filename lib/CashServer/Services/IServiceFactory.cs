@@ -32,6 +32,5 @@ namespace Brarovo.CashServer.Services
         UsersService Users { get; }
 
         ReportsService Reports { get; }
-
     }
 }

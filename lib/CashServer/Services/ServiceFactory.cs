@@ -43,6 +43,5 @@ namespace Brarovo.CashServer.Services
         public UsersService Users { get; }
 
         public ReportsService Reports { get; }
-
     }
 }

@@ -50,6 +50,19 @@ namespace Brarovo.Front.Common
             return result;
         }
 
+        /// <summary>
+        /// Queues the action on the UI thread without waiting for it, so that what it throws reaches
+        /// the UI thread's unhandled-exception handler; without a UI it runs inline.
+        /// </summary>
+        public static void Post(Action action)
+        {
+            var context = uiContext;
+            if (context == null)
+                action();
+            else
+                context.Post(_ => action(), null);
+        }
+
         void IMainThreadDispatcher.Execute(Action action)
         {
             Execute(action);

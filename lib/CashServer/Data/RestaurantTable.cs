@@ -5,7 +5,7 @@ using Brarovo.CashServer.Services.Data;
 
 namespace Brarovo.CashServer.Data
 {
-    public class Table : ITable
+    public class RestaurantTable : ITable
     {
         public Guid Id { get; set; } = Guid.NewGuid();
 
