@@ -31,6 +31,10 @@ namespace Brarovo.CashServer.Configs
 
         public bool EnableExperimentalExternalApi { get; set; }
 
+        public CashServerConfig CashServerConfig { get; set; } = new CashServerConfig();
+
+        public KitchenSettings KitchenSettings { get; set; } = new KitchenSettings();
+
         public CashServerRoutine Routine { get; set; } = CashServerRoutine.TableManagement;
 
         public ConfigInstance<CafeSetup> CafeSetup { get; set; } = new ConfigInstance<CafeSetup>();

@@ -12,5 +12,13 @@ namespace Brarovo.Front.Controllers.Core
         {
             get { return (IViewManager)RuntimeProxyContainer.Services.GetService(typeof(IViewManager)); }
         }
+
+        /// <summary>
+        /// The container's single instance.
+        /// </summary>
+        public static IControllerFactory Controllers
+        {
+            get { return (IControllerFactory)RuntimeProxyContainer.Services.GetService(typeof(IControllerFactory)); }
+        }
     }
 }

@@ -1,0 +1,11 @@
+namespace Brarovo.Data.ChequeSale
+{
+    public enum CorrectionChequePaymentType
+    {
+        Cash,
+        Electronic,
+        Prepayment,
+        Credit,
+        Counterclaim
+    }
+}

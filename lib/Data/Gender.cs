@@ -1,0 +1,9 @@
+namespace Brarovo.Data
+{
+    public enum Gender
+    {
+        NotSpecified,
+        Male,
+        Female
+    }
+}

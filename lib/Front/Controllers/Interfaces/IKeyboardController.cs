@@ -1,0 +1,10 @@
+using System;
+using System.Windows.Input;
+
+namespace Brarovo.Front.Controllers.Interfaces
+{
+    public interface IKeyboardController : IDisposable
+    {
+        void HandleKeyPress(KeyEventArgs e);
+    }
+}

@@ -1,0 +1,10 @@
+namespace Brarovo.Front.Pages.XReportPage
+{
+    public partial class XReportPageView
+    {
+        public XReportPageView()
+        {
+            InitializeComponent();
+        }
+    }
+}
