@@ -33,6 +33,16 @@ namespace Brarovo.CashServer.Configs
 
         public CashServerConfig CashServerConfig { get; set; } = new CashServerConfig();
 
+        public bool DebugMode { get; set; }
+
+        public CashServerDebugConfig CashServerDebugConfig { get; set; } = new CashServerDebugConfig();
+
+        /// <summary>
+        /// Set at start from the command line: the main window starts hidden.
+        /// </summary>
+        [XmlIgnore]
+        public bool HideWindowOnStart { get; set; }
+
         public KitchenSettings KitchenSettings { get; set; } = new KitchenSettings();
 
         public CashServerRoutine Routine { get; set; } = CashServerRoutine.TableManagement;

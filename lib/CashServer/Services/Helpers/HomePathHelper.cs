@@ -12,6 +12,11 @@ namespace Brarovo.CashServer.Services.Helpers
         public static string LogsPath => Path.Combine(HomePath, "Logs");
 
         /// <summary>
+        /// The terminal's entities storage: one XML file a kind of entity.
+        /// </summary>
+        public static string EntitiesPath => Path.Combine(HomePath, "Entities");
+
+        /// <summary>
         /// A program installed under Program Files may not write beside itself, so its home is then
         /// in the user's local application data.
         /// </summary>
