@@ -9,6 +9,8 @@ using Brarovo.CashServer.Helpers;
 using Brarovo.CashServer.Services.Data;
 using Brarovo.CashServer.Services.Helpers;
 using Brarovo.CashServer.Services.TimeManagement.TimeManagementMembersAttendance;
+using Brarovo.CashServer.SqlServerCompact;
+using Brarovo.CashServer.Sync;
 using Brarovo.Framework.Common;
 using Brarovo.Framework.Xml;
 
@@ -31,11 +33,13 @@ namespace Brarovo.CashServer.Services
             typeof(Customer), typeof(Counteragent), typeof(Reserve), typeof(CafeSession), typeof(Attendance), typeof(ScheduleItem)
         };
 
-        private readonly ServiceFactory services;
+        private readonly IServiceClientFactory serviceClientFactory;
+        private readonly ISqlCeToSQLiteMigrator migrator;
 
-        public CashServerService(ServiceFactory services)
+        public CashServerService(IServiceClientFactory serviceClientFactory, ISqlCeToSQLiteMigrator migrator)
         {
-            this.services = services;
+            this.serviceClientFactory = serviceClientFactory;
+            this.migrator = migrator;
         }
 
         private static ILog Log
@@ -45,6 +49,7 @@ namespace Brarovo.CashServer.Services
 
         public void Init()
         {
+            var services = (ServiceFactory)ServiceFactory.Instance;
             if (!CashServerInfoHelper.TakeLastShutdownIsCorrect())
                 Log.Warn("The program did not end correctly last time.");
 
@@ -54,12 +59,15 @@ namespace Brarovo.CashServer.Services
             Log.InfoFormat("Terminal settings: {0}.", state);
             services.Config = config ?? new SerializableConfig();
 
+            if (serviceClientFactory.CreateClient().ConnectionStatus != ConnectionStatus.Ok)
+                Log.Warn("The back-office server is not reachable; the terminal works from its entities storage.");
+            migrator.MigrateIfNeeded();
             Directory.CreateDirectory(HomePathHelper.EntitiesPath);
             foreach (var type in StoredEntityTypes)
-                Load(type);
+                Load(services.ServerEntities, type);
         }
 
-        private void Load(Type type)
+        private static void Load(EntitiesStorage storage, Type type)
         {
             var file = Path.Combine(HomePathHelper.EntitiesPath, type.Name + ".xml");
             if (!File.Exists(file))
@@ -70,7 +78,7 @@ namespace Brarovo.CashServer.Services
                 var count = 0;
                 foreach (IEntity entity in entities)
                 {
-                    services.ServerEntities.Add(entity);
+                    storage.Add(entity);
                     count++;
                 }
                 Log.InfoFormat("{0} {1} entities loaded.", count, type.Name);

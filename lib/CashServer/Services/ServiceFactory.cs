@@ -14,7 +14,6 @@ namespace Brarovo.CashServer.Services
             Orders = new OrdersService(this);
             Users = new UsersService();
             Reports = new ReportsService();
-            CashServer = new CashServerService(this);
         }
 
         /// <summary>
@@ -45,6 +44,9 @@ namespace Brarovo.CashServer.Services
 
         public ReportsService Reports { get; }
 
-        public CashServerService CashServer { get; }
+        public CashServerService CashServer
+        {
+            get { return (CashServerService)RuntimeProxyContainer.Services.GetService(typeof(CashServerService)); }
+        }
     }
 }

@@ -1,0 +1,7 @@
+namespace Brarovo.Front.Common.Api
+{
+    public class AuthenticationTokenStore : IAuthenticationTokenStore
+    {
+        public string Token { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Brarovo.Front.Common.Ui
+{
+    public class WpfApplicationHelper : IApplicationHelper
+    {
+        public WpfApplicationHelper(bool useUiAutomationPeer)
+        {
+            UseUiAutomationPeer = useUiAutomationPeer;
+        }
+
+        public bool UseUiAutomationPeer { get; }
+    }
+}
