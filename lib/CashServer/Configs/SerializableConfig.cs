@@ -33,6 +33,11 @@ namespace Brarovo.CashServer.Configs
 
         public CashServerConfig CashServerConfig { get; set; } = new CashServerConfig();
 
+        /// <summary>
+        /// After this many seconds without input the user is logged out; 0 keeps them logged in.
+        /// </summary>
+        public int LogoutIdleSeconds { get; set; }
+
         public bool DebugMode { get; set; }
 
         public CashServerDebugConfig CashServerDebugConfig { get; set; } = new CashServerDebugConfig();
