@@ -32,5 +32,7 @@ namespace Brarovo.CashServer.Services
         UsersService Users { get; }
 
         ReportsService Reports { get; }
+
+        AllergenGroupService AllergenGroup { get; }
     }
 }

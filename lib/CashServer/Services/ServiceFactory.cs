@@ -14,6 +14,7 @@ namespace Brarovo.CashServer.Services
             Orders = new OrdersService(this);
             Users = new UsersService();
             Reports = new ReportsService();
+            AllergenGroup = new AllergenGroupService(this);
         }
 
         /// <summary>
@@ -43,5 +44,7 @@ namespace Brarovo.CashServer.Services
         public UsersService Users { get; }
 
         public ReportsService Reports { get; }
+
+        public AllergenGroupService AllergenGroup { get; }
     }
 }

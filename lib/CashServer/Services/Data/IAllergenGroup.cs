@@ -1,0 +1,7 @@
+namespace Brarovo.CashServer.Services.Data
+{
+    public interface IAllergenGroup : IEntity
+    {
+        string Name { get; }
+    }
+}
