@@ -75,5 +75,7 @@ namespace Brarovo.CashServer.Configs
         /// Stickers made from custom templates are kept as files as well.
         /// </summary>
         public bool SaveStiStickersToFile { get; set; }
+
+        public CardReaderConfig CardReaderConfig { get; set; } = new CardReaderConfig();
     }
 }
