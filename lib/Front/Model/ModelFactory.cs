@@ -1,4 +1,5 @@
 using System;
+using Brarovo.CashServer.Configs;
 using Brarovo.CashServer.Services;
 using Brarovo.Front.Common.MVCFramework.ModelInterfaces;
 using Brarovo.Front.Common.MVCFramework.ModelInterfaces.TimeManagement;
@@ -22,6 +23,21 @@ namespace Brarovo.Front.Model
         public IAttendancesTimeIntervalModel GetArbitraryAttendancesTimeInterval(DateTime begin, DateTime end)
         {
             return new AttendancesTimeIntervalModel(begin, end);
+        }
+
+        public IAllergenGroupsModel GetAllergenGroups(string productName, string[] groupNames)
+        {
+            return new AllergenGroupsModel(productName, groupNames);
+        }
+
+        public ICardReaderConfigurationModel GetCardReaderConfiguration(CardReaderConfig config)
+        {
+            return new CardReaderConfigurationModel(config);
+        }
+
+        public IChangeModel GetChange(string currentCurrencySum, string additionalCurrenciesSum)
+        {
+            return new ChangeModel(currentCurrencySum, additionalCurrenciesSum);
         }
     }
 }

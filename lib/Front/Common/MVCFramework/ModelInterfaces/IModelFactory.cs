@@ -1,4 +1,5 @@
 using System;
+using Brarovo.CashServer.Configs;
 using Brarovo.Front.Common.MVCFramework.ModelInterfaces.TimeManagement;
 
 namespace Brarovo.Front.Common.MVCFramework.ModelInterfaces
@@ -13,5 +14,14 @@ namespace Brarovo.Front.Common.MVCFramework.ModelInterfaces
         IEmployeesAttendancesModel GetEmployeesAttendances();
 
         IAttendancesTimeIntervalModel GetArbitraryAttendancesTimeInterval(DateTime begin, DateTime end);
+
+        IAllergenGroupsModel GetAllergenGroups(string productName, string[] groupNames);
+
+        /// <summary>
+        /// A copy of the settings to edit.
+        /// </summary>
+        ICardReaderConfigurationModel GetCardReaderConfiguration(CardReaderConfig config);
+
+        IChangeModel GetChange(string currentCurrencySum, string additionalCurrenciesSum);
     }
 }

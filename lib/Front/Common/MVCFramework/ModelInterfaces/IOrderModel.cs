@@ -1,3 +1,4 @@
+using System.Windows.Input;
 using Brarovo.CashServer.Services.Data.Orders;
 
 namespace Brarovo.Front.Common.MVCFramework.ModelInterfaces
@@ -8,5 +9,10 @@ namespace Brarovo.Front.Common.MVCFramework.ModelInterfaces
     public interface IOrderModel
     {
         IBaseOrder Order { get; }
+
+        /// <summary>
+        /// Set by the controller of a popup showing the order.
+        /// </summary>
+        ICommand CloseCommand { get; set; }
     }
 }
