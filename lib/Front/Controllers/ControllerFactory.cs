@@ -1,8 +1,51 @@
+using System;
+using Brarovo.CashServer.Services.Data.LockInfo;
+using Brarovo.Front.Common;
+using Brarovo.Front.Common.MVCFramework.ModelInterfaces;
+using Brarovo.Front.Common.MVCFramework.ModelInterfaces.Buttons;
+using Brarovo.Front.Common.MVCFramework.ModelInterfaces.TimeManagement;
 using Brarovo.Front.Controllers.Core.Interfaces;
+using Brarovo.Front.Controllers.Interfaces;
 
 namespace Brarovo.Front.Controllers
 {
     public class ControllerFactory : IControllerFactory
     {
+        public IKeyboardController GetButtons<TObj>(IPopup popup, IButtonsModel<TObj> model, Action<TObj> clickAction, Func<TObj, ValueTuple<string, bool>, ValueTuple<string, bool>> toggleFunc)
+        {
+            return new ButtonsController<TObj>(popup, model, clickAction, toggleFunc);
+        }
+
+        public IControllerBase GetCardReaderConfiguration(ICardReaderConfigurationModel model, IPopup popup)
+        {
+            return new CardReaderConfigurationController(model, popup);
+        }
+
+        public IControllerBase GetDateTimeEdit(IDateTimeEditModel model, IPopup popup)
+        {
+            return new DateTimeEditController(model, popup);
+        }
+
+        public IKeyboardController GetPopupOkCancelKeyboard(IPopup popup)
+        {
+            return new PopupOkCancelKeyboardController(popup);
+        }
+
+        public IControllerBase GetMessageBoxAutoClosing(object value, IPopup popup, TimeSpan? after)
+        {
+            return new MessageBoxAutoClosingController(value, popup, after.Value);
+        }
+
+        public IControllerBase GetOrderMoveOperationsPopup(IPopup popup, IOrderModel order, ILockedObjectsToken token)
+        {
+            // The caller keeps the order's locks for as long as the popup is shown; the popup
+            // itself changes nothing that needs them.
+            return new OrderMoveOperationsPopupController(popup, order);
+        }
+
+        public IControllerBase GetPastOrdersSearch(IPastOrdersSearchModel searchModel, IPopup popup)
+        {
+            return new PastOrdersSearchController(searchModel, popup);
+        }
     }
 }

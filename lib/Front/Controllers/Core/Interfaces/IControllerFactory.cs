@@ -1,3 +1,11 @@
+using System;
+using Brarovo.CashServer.Services.Data.LockInfo;
+using Brarovo.Front.Common;
+using Brarovo.Front.Common.MVCFramework.ModelInterfaces;
+using Brarovo.Front.Common.MVCFramework.ModelInterfaces.Buttons;
+using Brarovo.Front.Common.MVCFramework.ModelInterfaces.TimeManagement;
+using Brarovo.Front.Controllers.Interfaces;
+
 namespace Brarovo.Front.Controllers.Core.Interfaces
 {
     /// <summary>
@@ -5,5 +13,27 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
     /// </summary>
     public interface IControllerFactory
     {
+        /// <summary>
+        /// A click runs the action, then the toggle function gives the button's new caption and state.
+        /// </summary>
+        IKeyboardController GetButtons<TObj>(IPopup popup, IButtonsModel<TObj> model, Action<TObj> clickAction, Func<TObj, ValueTuple<string, bool>, ValueTuple<string, bool>> toggleFunc);
+
+        IControllerBase GetCardReaderConfiguration(ICardReaderConfigurationModel model, IPopup popup);
+
+        IControllerBase GetDateTimeEdit(IDateTimeEditModel model, IPopup popup);
+
+        IKeyboardController GetPopupOkCancelKeyboard(IPopup popup);
+
+        /// <summary>
+        /// Closes the popup with the value after the time, unless it was closed before.
+        /// </summary>
+        IControllerBase GetMessageBoxAutoClosing(object value, IPopup popup, TimeSpan? after);
+
+        IControllerBase GetOrderMoveOperationsPopup(IPopup popup, IOrderModel order, ILockedObjectsToken token);
+
+        /// <summary>
+        /// The popup is closed with the number (an int) of the closed order found.
+        /// </summary>
+        IControllerBase GetPastOrdersSearch(IPastOrdersSearchModel searchModel, IPopup popup);
     }
 }
