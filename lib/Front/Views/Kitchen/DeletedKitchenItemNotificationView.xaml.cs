@@ -1,0 +1,10 @@
+namespace Brarovo.Front.Views.Kitchen
+{
+    public partial class DeletedKitchenItemNotificationView
+    {
+        public DeletedKitchenItemNotificationView()
+        {
+            InitializeComponent();
+        }
+    }
+}
