@@ -1,8 +1,8 @@
 using System;
 using Brarovo.CashServer.Services.Data;
-using Brarovo.Front.Common.Ui.MvcFramework.ModelInterfaces;
+using Brarovo.Front.Common.MVCFramework.ModelInterfaces;
 using Brarovo.Front.Controllers.Core.Interfaces;
-using Brarovo.Front.Common.Ui.MvcFramework;
+using Brarovo.Front.Common.MVCFramework;
 using Brarovo.Front.Views;
 using System.Collections.Generic;
 using System.Linq;
