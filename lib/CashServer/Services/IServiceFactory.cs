@@ -34,5 +34,7 @@ namespace Brarovo.CashServer.Services
         ReportsService Reports { get; }
 
         CashServerService CashServer { get; }
+
+        AllergenGroupService AllergenGroup { get; }
     }
 }

@@ -14,6 +14,7 @@ namespace Brarovo.CashServer.Services
             Orders = new OrdersService(this);
             Users = new UsersService();
             Reports = new ReportsService();
+            AllergenGroup = new AllergenGroupService(this);
         }
 
         /// <summary>
@@ -48,5 +49,7 @@ namespace Brarovo.CashServer.Services
         {
             get { return (CashServerService)RuntimeProxyContainer.Services.GetService(typeof(CashServerService)); }
         }
+
+        public AllergenGroupService AllergenGroup { get; }
     }
 }
