@@ -23,5 +23,10 @@ namespace Brarovo.Front.Model
         {
             return new AttendancesTimeIntervalModel(begin, end);
         }
+
+        public IChooserModel<T> GetChooser<T>()
+        {
+            return new ChooserModel<T>();
+        }
     }
 }

@@ -13,5 +13,7 @@ namespace Brarovo.Front.Common.MVCFramework.ModelInterfaces
         IEmployeesAttendancesModel GetEmployeesAttendances();
 
         IAttendancesTimeIntervalModel GetArbitraryAttendancesTimeInterval(DateTime begin, DateTime end);
+
+        IChooserModel<T> GetChooser<T>();
     }
 }

@@ -1,3 +1,5 @@
+using System;
+
 namespace Brarovo.Front.Controllers.Core.Interfaces
 {
     /// <summary>
@@ -6,5 +8,11 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
     public interface IPopup
     {
         void Close(object result);
+
+        /// <summary>
+        /// Raised with the view's model once the view is shown: the state's controllers are made
+        /// before its view, so this is where they meet the model.
+        /// </summary>
+        event Action<object> Shown;
     }
 }
