@@ -23,6 +23,15 @@ namespace Brarovo.Framework.Common.Barcodes
             return Create(PiecePrefix, productNum, count);
         }
 
+        /// <summary>
+        /// The five-digit article number an in-store barcode carries; null for any other code.
+        /// </summary>
+        public static string GetInStoreProductNum(string code)
+        {
+            var inStore = BarcodeEan13.IsValid(code) && (code.StartsWith(WeightPrefix) || code.StartsWith(PiecePrefix));
+            return inStore ? code.Substring(2, 5) : null;
+        }
+
         private static BarcodeEan13 Create(string prefix, string productNum, int quantity)
         {
             var digits = prefix + productNum.PadLeft(5, '0') + quantity.ToString("00000", CultureInfo.InvariantCulture);

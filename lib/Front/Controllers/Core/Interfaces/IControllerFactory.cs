@@ -1,3 +1,7 @@
+using Brarovo.Front.Common;
+using Brarovo.Front.Common.MVCFramework.ModelInterfaces.Products.Menus;
+using Brarovo.Front.Controllers.Interfaces;
+
 namespace Brarovo.Front.Controllers.Core.Interfaces
 {
     /// <summary>
@@ -5,5 +9,10 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
     /// </summary>
     public interface IControllerFactory
     {
+        IBarcodeProductSearchController GetBarcodeProductSearch(IProductTreeFilter productTreeFilter, BarcodeProductSearchScope searchScope);
+
+        IControllerBase GetTobaccoMarkEdit(IPopup popup);
+
+        IKeyboardController GetMessageBoxKeyboard(IPopup popup);
     }
 }
