@@ -10,5 +10,7 @@ namespace Brarovo.CashServer.Data
         public string Name { get; set; }
 
         public bool IsEmployee { get; set; }
+
+        public UserRights Rights { get; set; }
     }
 }

@@ -5,5 +5,7 @@ namespace Brarovo.CashServer.Services.Data
         string Name { get; }
 
         bool IsEmployee { get; }
+
+        UserRights Rights { get; }
     }
 }
