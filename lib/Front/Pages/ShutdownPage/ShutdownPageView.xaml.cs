@@ -1,0 +1,10 @@
+namespace Brarovo.Front.Pages.ShutdownPage
+{
+    public partial class ShutdownPageView
+    {
+        public ShutdownPageView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Brarovo.Front.Views
+{
+    public partial class ProgressView
+    {
+        public ProgressView()
+        {
+            InitializeComponent();
+        }
+    }
+}
