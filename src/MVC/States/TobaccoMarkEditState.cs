@@ -3,7 +3,6 @@ using Brarovo.Front.Common.MVCFramework.ModelInterfaces;
 using Brarovo.Front.Common.MVCFramework.ModelInterfaces.Products;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using Brarovo.Front.Controllers.Interfaces;
-using Brarovo.Front.MVCFramework;
 using Brarovo.Framework.Common;
 using Brarovo.Front.Common.MVCFramework.ModelInterfaces.Products.Menus;
 using Brarovo.Front.Views;

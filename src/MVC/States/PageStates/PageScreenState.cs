@@ -8,7 +8,6 @@ using Brarovo.Front.Controllers;
 using Brarovo.Front.Controllers.Extensions;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using Brarovo.Front.Main.MVC.Screens.States;
-using Brarovo.Front.Controllers.Tabs;
 using Brarovo.Front.Pages;
 using Brarovo.Front.Pages.XReportPage;
 using Brarovo.CashServer.Services.Data.LockInfo;
