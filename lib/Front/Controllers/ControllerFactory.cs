@@ -1,9 +1,10 @@
 using System;
 using Brarovo.CashServer.Services.Data.LockInfo;
-using Brarovo.Front.Common;
-using Brarovo.Front.Common.MVCFramework.ModelInterfaces;
 using Brarovo.Front.Common.MVCFramework.ModelInterfaces.Buttons;
+using Brarovo.Front.Common.MVCFramework.ModelInterfaces.Products.Menus;
 using Brarovo.Front.Common.MVCFramework.ModelInterfaces.TimeManagement;
+using Brarovo.Front.Common.MVCFramework.ModelInterfaces;
+using Brarovo.Front.Common;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using Brarovo.Front.Controllers.Interfaces;
 
@@ -46,6 +47,21 @@ namespace Brarovo.Front.Controllers
         public IControllerBase GetPastOrdersSearch(IPastOrdersSearchModel searchModel, IPopup popup)
         {
             return new PastOrdersSearchController(searchModel, popup);
+        }
+
+        public IBarcodeProductSearchController GetBarcodeProductSearch(IProductTreeFilter productTreeFilter, BarcodeProductSearchScope searchScope)
+        {
+            return new BarcodeProductSearchController(productTreeFilter, searchScope);
+        }
+
+        public IControllerBase GetTobaccoMarkEdit(IPopup popup)
+        {
+            return new TobaccoMarkEditController(popup);
+        }
+
+        public IKeyboardController GetMessageBoxKeyboard(IPopup popup)
+        {
+            return new MessageBoxKeyboardController(popup);
         }
     }
 }

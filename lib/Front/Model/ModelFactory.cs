@@ -1,8 +1,8 @@
 using System;
 using Brarovo.CashServer.Configs;
 using Brarovo.CashServer.Services;
-using Brarovo.Front.Common.MVCFramework.ModelInterfaces;
 using Brarovo.Front.Common.MVCFramework.ModelInterfaces.TimeManagement;
+using Brarovo.Front.Common.MVCFramework.ModelInterfaces;
 
 namespace Brarovo.Front.Model
 {
@@ -38,6 +38,11 @@ namespace Brarovo.Front.Model
         public IChangeModel GetChange(string currentCurrencySum, string additionalCurrenciesSum)
         {
             return new ChangeModel(currentCurrencySum, additionalCurrenciesSum);
+        }
+
+        public IChooserModel<T> GetChooser<T>()
+        {
+            return new ChooserModel<T>();
         }
     }
 }

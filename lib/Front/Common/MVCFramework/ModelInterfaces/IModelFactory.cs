@@ -23,5 +23,7 @@ namespace Brarovo.Front.Common.MVCFramework.ModelInterfaces
         ICardReaderConfigurationModel GetCardReaderConfiguration(CardReaderConfig config);
 
         IChangeModel GetChange(string currentCurrencySum, string additionalCurrenciesSum);
+
+        IChooserModel<T> GetChooser<T>();
     }
 }

@@ -1,9 +1,10 @@
 using System;
 using Brarovo.CashServer.Services.Data.LockInfo;
-using Brarovo.Front.Common;
-using Brarovo.Front.Common.MVCFramework.ModelInterfaces;
 using Brarovo.Front.Common.MVCFramework.ModelInterfaces.Buttons;
+using Brarovo.Front.Common.MVCFramework.ModelInterfaces.Products.Menus;
 using Brarovo.Front.Common.MVCFramework.ModelInterfaces.TimeManagement;
+using Brarovo.Front.Common.MVCFramework.ModelInterfaces;
+using Brarovo.Front.Common;
 using Brarovo.Front.Controllers.Interfaces;
 
 namespace Brarovo.Front.Controllers.Core.Interfaces
@@ -35,5 +36,11 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         /// The popup is closed with the number (an int) of the closed order found.
         /// </summary>
         IControllerBase GetPastOrdersSearch(IPastOrdersSearchModel searchModel, IPopup popup);
+
+        IBarcodeProductSearchController GetBarcodeProductSearch(IProductTreeFilter productTreeFilter, BarcodeProductSearchScope searchScope);
+
+        IControllerBase GetTobaccoMarkEdit(IPopup popup);
+
+        IKeyboardController GetMessageBoxKeyboard(IPopup popup);
     }
 }
