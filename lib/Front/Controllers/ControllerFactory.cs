@@ -1,10 +1,10 @@
 using System;
 using Brarovo.CashServer.Services.Data.LockInfo;
+using Brarovo.Front.Common;
+using Brarovo.Front.Common.MVCFramework.ModelInterfaces;
 using Brarovo.Front.Common.MVCFramework.ModelInterfaces.Buttons;
 using Brarovo.Front.Common.MVCFramework.ModelInterfaces.Products.Menus;
 using Brarovo.Front.Common.MVCFramework.ModelInterfaces.TimeManagement;
-using Brarovo.Front.Common.MVCFramework.ModelInterfaces;
-using Brarovo.Front.Common;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using Brarovo.Front.Controllers.Interfaces;
 

@@ -1,8 +1,8 @@
 using System;
 using Brarovo.CashServer.Configs;
 using Brarovo.CashServer.Services;
-using Brarovo.Front.Common.MVCFramework.ModelInterfaces.TimeManagement;
 using Brarovo.Front.Common.MVCFramework.ModelInterfaces;
+using Brarovo.Front.Common.MVCFramework.ModelInterfaces.TimeManagement;
 
 namespace Brarovo.Front.Model
 {
