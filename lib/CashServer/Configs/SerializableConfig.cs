@@ -75,5 +75,11 @@ namespace Brarovo.CashServer.Configs
         /// Stickers made from custom templates are kept as files as well.
         /// </summary>
         public bool SaveStiStickersToFile { get; set; }
+
+        /// <summary>
+        /// The payment type the unpaid sum of an order is paid by before its payment screen opens;
+        /// none when not set.
+        /// </summary>
+        public Guid? AutomaticPaymentTypeId { get; set; }
     }
 }

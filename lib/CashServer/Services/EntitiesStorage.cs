@@ -18,6 +18,18 @@ namespace Brarovo.CashServer.Services
                 entities.Add(entity);
         }
 
+        /// <summary>
+        /// Takes the place of the entity with the same id, if there is one.
+        /// </summary>
+        public void AddOrReplace(IEntity entity)
+        {
+            lock (entities)
+            {
+                entities.RemoveAll(stored => stored.Id == entity.Id);
+                entities.Add(entity);
+            }
+        }
+
         public T Get<T>(Guid id) where T : class, IEntity
         {
             return TryGet<T>(id) ?? throw new KeyNotFoundException(typeof(T).Name + " " + id + " is not in the storage.");
@@ -26,6 +38,14 @@ namespace Brarovo.CashServer.Services
         public T TryGet<T>(Guid id) where T : class, IEntity
         {
             return GetAll<T>(entity => entity.Id == id).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The ones of the ids there are.
+        /// </summary>
+        public IReadOnlyList<T> TryGetByIds<T>(ICollection<Guid> ids) where T : class, IEntity
+        {
+            return GetAll<T>(entity => ids.Contains(entity.Id));
         }
 
         public IReadOnlyList<T> GetAll<T>(Func<T, bool> predicate = null) where T : class

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Brarovo.CashServer.Services.Data;
 using Brarovo.CashServer.Services.Data.Orders;
+using Brarovo.Framework.Common;
 
 namespace Brarovo.CashServer.Services.Extensions
 {
@@ -23,6 +24,17 @@ namespace Brarovo.CashServer.Services.Extensions
         public static IEnumerable<IOrderItem> WithIncludedChildren(this ICookingOrderItem item)
         {
             return new IOrderItem[] { item }.Concat(item.Modifiers);
+        }
+
+        /// <summary>
+        /// The items an order charges: each dish followed by its modifiers; a deleted dish and its
+        /// modifiers are not charged.
+        /// </summary>
+        public static IEnumerable<IOrderItem> GetChargedItems(this IEnumerable<IOrderItem> items)
+        {
+            return items.SelectMany(item => item is ICookingOrderItem dish
+                ? dish.Deleted ? Enumerable.Empty<IOrderItem>() : dish.WithIncludedChildren()
+                : item.AsSequence());
         }
 
         /// <summary>

@@ -114,16 +114,9 @@ namespace Brarovo.Front.Views.Cheques
                 reserve.Order == null ? null : new object[] { new Line(), GetSumLines(GetBillLines(reserve.Order.Items)) }));
         }
 
-        /// <summary>
-        /// The lines a bill charges: each dish followed by its modifiers; a deleted dish and its
-        /// modifiers are not charged.
-        /// </summary>
         internal static IEnumerable<(string Name, decimal Amount, decimal Sum)> GetBillLines(IEnumerable<IOrderItem> items)
         {
-            return items.SelectMany(item => item is ICookingOrderItem dish
-                    ? dish.Deleted ? Enumerable.Empty<IOrderItem>() : dish.WithIncludedChildren()
-                    : item.AsSequence())
-                .Select(item => (GetLineName(item), item.Amount, item.Sum));
+            return items.GetChargedItems().Select(item => (GetLineName(item), item.Amount, item.Sum));
         }
 
         internal static string GetLineName(IOrderItem item)

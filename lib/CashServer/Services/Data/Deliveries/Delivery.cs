@@ -7,6 +7,11 @@ namespace Brarovo.CashServer.Services.Data.Deliveries
     /// </summary>
     public class Delivery
     {
+        /// <summary>
+        /// The orders a delivery is split into share it.
+        /// </summary>
+        public Guid Id { get; set; } = Guid.NewGuid();
+
         public string Address { get; set; }
 
         public DateTime ExpectedTime { get; set; }
@@ -15,5 +20,13 @@ namespace Brarovo.CashServer.Services.Data.Deliveries
         /// How many times the delivery bill has been printed again after the first time.
         /// </summary>
         public int RepeatDeliveryBillNumber { get; set; }
+
+        /// <summary>
+        /// A saved order and the builder editing it each keep their own copy.
+        /// </summary>
+        public Delivery Clone()
+        {
+            return (Delivery)MemberwiseClone();
+        }
     }
 }
