@@ -32,5 +32,15 @@ namespace Brarovo.CashServer.Services
         UsersService Users { get; }
 
         ReportsService Reports { get; }
+
+        CafeSessionsService CafeSessions { get; }
+
+        PersonalSessionsService PersonalSessions { get; }
+
+        DeliveriesService Deliveries { get; }
+
+        DataFactory DataFactory { get; }
+
+        BraratroCard51Service BraratroCard51 { get; }
     }
 }

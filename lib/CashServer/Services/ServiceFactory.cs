@@ -14,6 +14,9 @@ namespace Brarovo.CashServer.Services
             Orders = new OrdersService(this);
             Users = new UsersService();
             Reports = new ReportsService();
+            CafeSessions = new CafeSessionsService(this);
+            PersonalSessions = new PersonalSessionsService(this);
+            Deliveries = new DeliveriesService(this);
         }
 
         /// <summary>
@@ -43,5 +46,15 @@ namespace Brarovo.CashServer.Services
         public UsersService Users { get; }
 
         public ReportsService Reports { get; }
+
+        public CafeSessionsService CafeSessions { get; }
+
+        public PersonalSessionsService PersonalSessions { get; }
+
+        public DeliveriesService Deliveries { get; }
+
+        public DataFactory DataFactory { get; } = new DataFactory();
+
+        public BraratroCard51Service BraratroCard51 { get; } = new BraratroCard51Service();
     }
 }
