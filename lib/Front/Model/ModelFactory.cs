@@ -1,5 +1,7 @@
 using System;
 using Brarovo.CashServer.Services;
+using Brarovo.CashServer.Services.Data;
+using Brarovo.CashServer.Services.EntityBuilders.Orders;
 using Brarovo.Front.Common.MVCFramework.ModelInterfaces;
 using Brarovo.Front.Common.MVCFramework.ModelInterfaces.TimeManagement;
 
@@ -22,6 +24,21 @@ namespace Brarovo.Front.Model
         public IAttendancesTimeIntervalModel GetArbitraryAttendancesTimeInterval(DateTime begin, DateTime end)
         {
             return new AttendancesTimeIntervalModel(begin, end);
+        }
+
+        public IPrepayModel GetPayOnWaiter(IBaseOrderBuilder order)
+        {
+            return new PrepayModel(order, null);
+        }
+
+        public IPrepayModel GetPreliminaryPayment(IBaseOrderBuilder order, DeliveryAdditionalPaymentData deliveryAdditionalPaymentData)
+        {
+            return new PrepayModel(order, deliveryAdditionalPaymentData);
+        }
+
+        public IPrepayModel GetPrepayment(IBaseOrderBuilder order)
+        {
+            return new PrepayModel(order, null);
         }
     }
 }

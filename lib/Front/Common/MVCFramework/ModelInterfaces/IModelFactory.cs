@@ -1,4 +1,6 @@
 using System;
+using Brarovo.CashServer.Services.Data;
+using Brarovo.CashServer.Services.EntityBuilders.Orders;
 using Brarovo.Front.Common.MVCFramework.ModelInterfaces.TimeManagement;
 
 namespace Brarovo.Front.Common.MVCFramework.ModelInterfaces
@@ -13,5 +15,11 @@ namespace Brarovo.Front.Common.MVCFramework.ModelInterfaces
         IEmployeesAttendancesModel GetEmployeesAttendances();
 
         IAttendancesTimeIntervalModel GetArbitraryAttendancesTimeInterval(DateTime begin, DateTime end);
+
+        IPrepayModel GetPayOnWaiter(IBaseOrderBuilder order);
+
+        IPrepayModel GetPreliminaryPayment(IBaseOrderBuilder order, DeliveryAdditionalPaymentData deliveryAdditionalPaymentData);
+
+        IPrepayModel GetPrepayment(IBaseOrderBuilder order);
     }
 }

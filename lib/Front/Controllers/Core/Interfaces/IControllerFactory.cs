@@ -1,3 +1,9 @@
+using Brarovo.CashServer.Services.Data;
+using Brarovo.CashServer.Services.Data.LockInfo;
+using Brarovo.Front.Common;
+using Brarovo.Front.Common.MVCFramework.ModelInterfaces;
+using Brarovo.Front.Common.MVCFramework.ModelInterfaces.Deliveries;
+
 namespace Brarovo.Front.Controllers.Core.Interfaces
 {
     /// <summary>
@@ -5,5 +11,13 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
     /// </summary>
     public interface IControllerFactory
     {
+        /// <summary>
+        /// Closes the popup with the chosen payment type and sum, taking nothing.
+        /// </summary>
+        IControllerBase GetPayOnWaiter(IPrepayModel model, IPopup popup, ILockedObjectsToken token);
+
+        IControllerBase GetPreliminaryPaymentPopup(IDeliveryModel delivery, IPrepayModel model, IPopup popup, ILockedObjectsToken token, ICashRegister cashRegister);
+
+        IControllerBase GetPrepayPopup(IPrepayModel model, ICashRegister cashRegister, IPopup popup, ILockedObjectsToken token);
     }
 }
