@@ -40,5 +40,7 @@ namespace Brarovo.Front.Model
         {
             return new PrepayModel(order, null);
         }
+
+        public IAllOrdersModel AllOrders { get; } = new AllOrdersModel();
     }
 }

@@ -21,5 +21,7 @@ namespace Brarovo.Front.Common.MVCFramework.ModelInterfaces
         IPrepayModel GetPreliminaryPayment(IBaseOrderBuilder order, DeliveryAdditionalPaymentData deliveryAdditionalPaymentData);
 
         IPrepayModel GetPrepayment(IBaseOrderBuilder order);
+
+        IAllOrdersModel AllOrders { get; }
     }
 }

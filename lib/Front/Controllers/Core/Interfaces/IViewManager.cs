@@ -32,6 +32,11 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         void DisableGoBack();
 
         /// <summary>
+        /// Returns to the screen before the current one.
+        /// </summary>
+        void GoBack();
+
+        /// <summary>
         /// Shows a page's view as the main window's content.
         /// </summary>
         void ShowPageView(View view);
