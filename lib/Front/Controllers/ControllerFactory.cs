@@ -23,5 +23,10 @@ namespace Brarovo.Front.Controllers
         {
             return new PrepayPopupController(model, model.Order, popup, token, cashRegister, true);
         }
+
+        public OrderOperations GetOrderOperations()
+        {
+            return new OrderOperations();
+        }
     }
 }

@@ -10,7 +10,6 @@ using Brarovo.Front.Common.MVCFramework;
 using Brarovo.Front.Common.MVCFramework.ModelInterfaces;
 using Brarovo.Front.Controllers.Core.Interfaces;
 using Brarovo.Framework.Common;
-using Brarovo.Framework.Common.Tuples;
 
 namespace Brarovo.Front.Main.MVC.States
 {

@@ -17,8 +17,6 @@ using Brarovo.CashServer.Services.EntityBuilders.Orders;
 using Brarovo.CashServer.Services.Extensions;
 using Brarovo.Front.Api;
 using Brarovo.Front.Common;
-using Brarovo.Front.Model.ViewModel;
-using Brarovo.Front.Model.ViewModel.ReadOnly;
 using Brarovo.Front.Pages;
 using Brarovo.Framework.Common;
 using Brarovo.Front.Pages.PaymentPage;

@@ -19,5 +19,7 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IControllerBase GetPreliminaryPaymentPopup(IDeliveryModel delivery, IPrepayModel model, IPopup popup, ILockedObjectsToken token, ICashRegister cashRegister);
 
         IControllerBase GetPrepayPopup(IPrepayModel model, ICashRegister cashRegister, IPopup popup, ILockedObjectsToken token);
+
+        OrderOperations GetOrderOperations();
     }
 }
