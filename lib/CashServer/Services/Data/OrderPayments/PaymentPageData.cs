@@ -12,7 +12,6 @@ namespace Brarovo.CashServer.Services.Data.OrderPayments
     public sealed class PaymentPageData : IPaymentPageData
     {
         private readonly IDictionary<Guid, ILockHolder> lockHolders;
-        private IPaymentType selectedPaymentType;
         private decimal sum;
 
         /// <summary>
@@ -26,7 +25,7 @@ namespace Brarovo.CashServer.Services.Data.OrderPayments
             this.lockHolders = lockHolders;
             LockedObjectsToken = token;
             PaymentTypes = ServiceFactory.Instance.ServerEntities.GetAll<PaymentType>();
-            selectedPaymentType = initialPaymentType ?? deliveryAdditionalPaymentData?.PaymentType;
+            SelectedPaymentType = initialPaymentType ?? deliveryAdditionalPaymentData?.PaymentType;
             sum = initialSum > 0 ? initialSum : deliveryAdditionalPaymentData?.Sum ?? Remaining;
         }
 
@@ -38,15 +37,7 @@ namespace Brarovo.CashServer.Services.Data.OrderPayments
 
         public IReadOnlyList<IPaymentType> PaymentTypes { get; }
 
-        public IPaymentType SelectedPaymentType
-        {
-            get { return selectedPaymentType; }
-            set
-            {
-                selectedPaymentType = value;
-                Update();
-            }
-        }
+        public IPaymentType SelectedPaymentType { get; set; }
 
         public decimal Remaining
         {
