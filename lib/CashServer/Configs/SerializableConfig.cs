@@ -92,5 +92,11 @@ namespace Brarovo.CashServer.Configs
         public bool SaveStiStickersToFile { get; set; }
 
         public CardReaderConfig CardReaderConfig { get; set; } = new CardReaderConfig();
+
+        /// <summary>
+        /// The payment type the unpaid sum of an order is paid by before its payment screen opens;
+        /// none when not set.
+        /// </summary>
+        public Guid? AutomaticPaymentTypeId { get; set; }
     }
 }

@@ -36,5 +36,15 @@ namespace Brarovo.CashServer.Services
         CashServerService CashServer { get; }
 
         AllergenGroupService AllergenGroup { get; }
+
+        CafeSessionsService CafeSessions { get; }
+
+        PersonalSessionsService PersonalSessions { get; }
+
+        DeliveriesService Deliveries { get; }
+
+        DataFactory DataFactory { get; }
+
+        BraratroCard51Service BraratroCard51 { get; }
     }
 }

@@ -15,6 +15,10 @@ namespace Brarovo.CashServer.Services
             Users = new UsersService();
             Reports = new ReportsService();
             AllergenGroup = new AllergenGroupService(this);
+
+            CafeSessions = new CafeSessionsService(this);
+            PersonalSessions = new PersonalSessionsService(this);
+            Deliveries = new DeliveriesService(this);
         }
 
         /// <summary>
@@ -51,5 +55,15 @@ namespace Brarovo.CashServer.Services
         }
 
         public AllergenGroupService AllergenGroup { get; }
+
+        public CafeSessionsService CafeSessions { get; }
+
+        public PersonalSessionsService PersonalSessions { get; }
+
+        public DeliveriesService Deliveries { get; }
+
+        public DataFactory DataFactory { get; } = new DataFactory();
+
+        public BraratroCard51Service BraratroCard51 { get; } = new BraratroCard51Service();
     }
 }

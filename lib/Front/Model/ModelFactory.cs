@@ -1,6 +1,8 @@
 using System;
 using Brarovo.CashServer.Configs;
 using Brarovo.CashServer.Services;
+using Brarovo.CashServer.Services.Data;
+using Brarovo.CashServer.Services.EntityBuilders.Orders;
 using Brarovo.Front.Common.MVCFramework.ModelInterfaces;
 using Brarovo.Front.Common.MVCFramework.ModelInterfaces.TimeManagement;
 
@@ -44,5 +46,22 @@ namespace Brarovo.Front.Model
         {
             return new ChooserModel<T>();
         }
+
+        public IPrepayModel GetPayOnWaiter(IBaseOrderBuilder order)
+        {
+            return new PrepayModel(order, null);
+        }
+
+        public IPrepayModel GetPreliminaryPayment(IBaseOrderBuilder order, DeliveryAdditionalPaymentData deliveryAdditionalPaymentData)
+        {
+            return new PrepayModel(order, deliveryAdditionalPaymentData);
+        }
+
+        public IPrepayModel GetPrepayment(IBaseOrderBuilder order)
+        {
+            return new PrepayModel(order, null);
+        }
+
+        public IAllOrdersModel AllOrders { get; } = new AllOrdersModel();
     }
 }

@@ -1,5 +1,7 @@
 using System;
 using Brarovo.CashServer.Configs;
+using Brarovo.CashServer.Services.Data;
+using Brarovo.CashServer.Services.EntityBuilders.Orders;
 using Brarovo.Front.Common.MVCFramework.ModelInterfaces.TimeManagement;
 
 namespace Brarovo.Front.Common.MVCFramework.ModelInterfaces
@@ -25,5 +27,13 @@ namespace Brarovo.Front.Common.MVCFramework.ModelInterfaces
         IChangeModel GetChange(string currentCurrencySum, string additionalCurrenciesSum);
 
         IChooserModel<T> GetChooser<T>();
+
+        IPrepayModel GetPayOnWaiter(IBaseOrderBuilder order);
+
+        IPrepayModel GetPreliminaryPayment(IBaseOrderBuilder order, DeliveryAdditionalPaymentData deliveryAdditionalPaymentData);
+
+        IPrepayModel GetPrepayment(IBaseOrderBuilder order);
+
+        IAllOrdersModel AllOrders { get; }
     }
 }

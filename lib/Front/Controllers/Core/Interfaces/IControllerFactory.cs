@@ -1,8 +1,10 @@
 using System;
+using Brarovo.CashServer.Services.Data;
 using Brarovo.CashServer.Services.Data.LockInfo;
 using Brarovo.Front.Common;
 using Brarovo.Front.Common.MVCFramework.ModelInterfaces;
 using Brarovo.Front.Common.MVCFramework.ModelInterfaces.Buttons;
+using Brarovo.Front.Common.MVCFramework.ModelInterfaces.Deliveries;
 using Brarovo.Front.Common.MVCFramework.ModelInterfaces.Products.Menus;
 using Brarovo.Front.Common.MVCFramework.ModelInterfaces.TimeManagement;
 using Brarovo.Front.Controllers.Interfaces;
@@ -42,5 +44,16 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         IControllerBase GetTobaccoMarkEdit(IPopup popup);
 
         IKeyboardController GetMessageBoxKeyboard(IPopup popup);
+
+        /// <summary>
+        /// Closes the popup with the chosen payment type and sum, taking nothing.
+        /// </summary>
+        IControllerBase GetPayOnWaiter(IPrepayModel model, IPopup popup, ILockedObjectsToken token);
+
+        IControllerBase GetPreliminaryPaymentPopup(IDeliveryModel delivery, IPrepayModel model, IPopup popup, ILockedObjectsToken token, ICashRegister cashRegister);
+
+        IControllerBase GetPrepayPopup(IPrepayModel model, ICashRegister cashRegister, IPopup popup, ILockedObjectsToken token);
+
+        OrderOperations GetOrderOperations();
     }
 }

@@ -32,6 +32,12 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
         void DisableGoBack();
 
         /// <summary>
+        /// Back to the screen before the current one; false when there is none (DisableGoBack
+        /// forgets them) or it refuses.
+        /// </summary>
+        bool GoBack();
+
+        /// <summary>
         /// Shows a page's view as the main window's content.
         /// </summary>
         void ShowPageView(View view);
