@@ -22,12 +22,12 @@ namespace Brarovo.Front.Main.MVC
 
 		void IMessageBox.ShowError(string text)
 		{
-			ShowMessage(CommonUILocalResources.ErrorCaption, text, false);
+			ShowMessage(CommonLocalResources.Error, text, false);
 		}
 
 		void IMessageBox.ShowWarning(string text)
 		{
-			ShowMessage(CommonUILocalResources.WarningCaption, text, false);
+			ShowMessage(CommonUILocalResources.Warning, text, false);
 		}
 
 		bool IMessageBox.ShowOkCancel(string text, string caption)

@@ -44,6 +44,18 @@ namespace Brarovo.Framework.Xml
             return (LoadState.OriginalAndBackupProbablyCorrupted, log);
         }
 
+        /// <summary>
+        /// The file written last time becomes the backup, so a write that breaks the file leaves the
+        /// one before it to load.
+        /// </summary>
+        public static void SaveToFileSafe<T>(string path, T state)
+        {
+            if (File.Exists(path))
+                File.Copy(path, BackupPath(path), true);
+            using (var stream = File.Create(path))
+                new XmlSerializer(typeof(T)).Serialize(stream, state);
+        }
+
         public static void DeleteOriginalAndBackupFiles(string path)
         {
             File.Delete(path);

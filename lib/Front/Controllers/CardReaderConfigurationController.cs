@@ -1,6 +1,8 @@
 using System;
 using Brarovo.CashServer.Services;
+using Brarovo.CashServer.Services.Helpers;
 using Brarovo.Framework.Common.CardProcessor;
+using Brarovo.Framework.Xml;
 using Brarovo.Front.Common;
 using Brarovo.Front.Common.MVCFramework.ModelInterfaces;
 using Brarovo.Front.Controllers.Core;
@@ -9,7 +11,7 @@ using Brarovo.Front.Controllers.Core.Interfaces;
 namespace Brarovo.Front.Controllers
 {
     /// <summary>
-    /// OK puts the edited settings into the terminal's config and closes the popup.
+    /// OK puts the edited settings into the terminal's config, saves it and closes the popup.
     /// </summary>
     public sealed class CardReaderConfigurationController : IControllerBase
     {
@@ -41,9 +43,10 @@ namespace Brarovo.Front.Controllers
 
         private void Save()
         {
-            var config = ServiceFactory.Instance.Config.CardReaderConfig;
-            config.ReaderType = model.ReaderType;
-            config.PortName = model.PortName;
+            var config = ServiceFactory.Instance.Config;
+            config.CardReaderConfig.ReaderType = model.ReaderType;
+            config.CardReaderConfig.PortName = model.PortName;
+            SafeObjectStateSaver.SaveToFileSafe(HomePathHelper.ConfigFile, config);
             popup.Close(true);
         }
     }

@@ -3,6 +3,7 @@ using System.Windows.Input;
 using Brarovo.CashServer.Configs;
 using Brarovo.Framework.Common.CardProcessor;
 using Brarovo.Front.Common.MVCFramework.ModelInterfaces;
+using Brarovo.Front.Localization.Resources;
 
 namespace Brarovo.Front.Model
 {
@@ -28,7 +29,13 @@ namespace Brarovo.Front.Model
             {
                 readerType = value;
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(ReaderType)));
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(ReaderTypeText)));
             }
+        }
+
+        public string ReaderTypeText
+        {
+            get { return readerType.ConvertToString(); }
         }
 
         public string PortName { get; set; }
