@@ -6,16 +6,13 @@ using Microsoft.Extensions.DependencyInjection;
 using Brarovo.CashServer.Data;
 using Brarovo.CashServer.Services;
 using Brarovo.CashServer.Util;
-using Brarovo.Deployment;
 using Brarovo.Framework.Common;
 using Brarovo.Framework.Common.CardProcessor;
 using Brarovo.Framework.Common.Currency;
-using Brarovo.Front.Common.Instance;
 using Brarovo.Front.Common.Ui;
 using Brarovo.Front.Common.Ui.Core.VisualConfig;
 using Brarovo.Front.Common.Ui.Resources.Theme;
 using Brarovo.Front.Controllers;
-using T = Brarovo.Front.Localization.Common.Translations;
 
 namespace Brarovo.Front.Main
 {

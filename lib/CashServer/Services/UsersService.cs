@@ -13,5 +13,10 @@ namespace Brarovo.CashServer.Services
         {
             ActiveSession = new UserSession(user);
         }
+
+        public void Logout()
+        {
+            ActiveSession = null;
+        }
     }
 }

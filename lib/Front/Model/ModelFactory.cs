@@ -10,9 +10,10 @@ namespace Brarovo.Front.Model
 {
     public class ModelFactory : IModelFactory
     {
-        public ModelFactory(IServiceFactory services)
+        public ModelFactory(IActiveSessionModel activeSession, IAllOrdersModel allOrders)
         {
-            ActiveSession = new ActiveSessionModel(services);
+            ActiveSession = activeSession;
+            AllOrders = allOrders;
         }
 
         public IActiveSessionModel ActiveSession { get; }
@@ -62,6 +63,6 @@ namespace Brarovo.Front.Model
             return new PrepayModel(order, null);
         }
 
-        public IAllOrdersModel AllOrders { get; } = new AllOrdersModel();
+        public IAllOrdersModel AllOrders { get; }
     }
 }

@@ -9,5 +9,14 @@ namespace Brarovo.Front.Model
         {
             return services.AddSingleton<IModelFactory, ModelFactory>();
         }
+
+        /// <summary>
+        /// The models the whole program shares, which the model factory hands out.
+        /// </summary>
+        public static IServiceCollection RegisterModels(this IServiceCollection services)
+        {
+            return services.AddSingleton<IActiveSessionModel, ActiveSessionModel>()
+                .AddSingleton<IAllOrdersModel, AllOrdersModel>();
+        }
     }
 }

@@ -2,6 +2,10 @@ using System;
 using System.IO;
 using System.Threading;
 using Brarovo.CashServer.Data;
+using Brarovo.CashServer.Extensions;
+using Brarovo.CashServer.SqlServerCompact;
+using Brarovo.CashServer.Sync;
+using Brarovo.Front.Common.Api;
 using Brarovo.CashServer.Services;
 using Brarovo.CashServer.Services.EntityBuilders.Orders;
 using Brarovo.Framework.Common.Currency;
@@ -38,9 +42,14 @@ namespace velvoBex.Net.Tests.Printing
             Directory.CreateDirectory(folder);
             RuntimeProxyContainer.Services = new ServiceCollection()
                 .ConfigureServiceFactory()
+                .ConfigureCashServerServices()
+                .RegisterServiceClientFactory()
+                .AddSingleton<IAuthenticationTokenStore, AuthenticationTokenStore>()
+                .AddSingleton<ISqlCeToSQLiteMigrator, SqlCeToSQLiteMigrator>()
                 .AddSingleton<ICashChequeService, CashChequeService>()
                 .AddSingleton<IUserInteractionService, UserInteractionService>()
                 .RegisterModelFactory()
+                .RegisterModels()
                 .AddSingleton<IPrintManager, PrintManager>()
                 .AddSingleton<IPrintManagerForApi>(provider => provider.GetService<IPrintManager>())
                 .BuildServiceProvider();

@@ -23,9 +23,12 @@ namespace Brarovo.CashServer.Services.Helpers
         public static void InitOverridedHomePath(bool appHasWriteRestrictions)
         {
             HomePath = appHasWriteRestrictions
-                ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "velvoBex.Net")
+                ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "velvoBex.Net")
                 : AppContext.BaseDirectory;
             Directory.CreateDirectory(HomePath);
+            // The host's logging reads the log config as soon as the host is built, before
+            // LogFactory configures the log, and the config names its folder by this property.
+            log4net.GlobalContext.Properties["LogsPath"] = LogsPath;
         }
     }
 }

@@ -1,15 +1,23 @@
-using System;
+using Brarovo.CashServer.Services.Data;
 
 namespace Brarovo.Front.Controllers.Core.Interfaces
 {
     /// <summary>
     /// The controller of the main window and of the program's life.
     /// </summary>
-    public interface IMainController
+    public interface IMainController : IMainControllerBase
     {
         /// <summary>
-        /// Keeps the idle user from being logged out until the returned object is disposed.
+        /// The user starts working; they are logged out after the configured idle time.
         /// </summary>
-        IDisposable SuspendLogoutTimer();
+        void Login(IUser user);
+
+        void LogOut();
+
+        /// <summary>
+        /// Whether a stop of the system (shutdown or logoff) may stop the program now; false while
+        /// the program already stops on its own, as it does to be upgraded.
+        /// </summary>
+        bool CheckSystemShutdownWhilePreparingToUpgrade();
     }
 }

@@ -1,0 +1,10 @@
+namespace Brarovo.Front.Pages.StartPage
+{
+    public partial class StartPageView
+    {
+        public StartPageView()
+        {
+            InitializeComponent();
+        }
+    }
+}
