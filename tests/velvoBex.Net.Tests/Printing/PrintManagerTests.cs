@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using Brarovo.CashServer.Data;
 using Brarovo.CashServer.Services.Data;
 using Brarovo.CashServer.Services.EntityBuilders.Orders;
@@ -140,7 +141,7 @@ namespace velvoBex.Net.Tests.Printing
         }
 
         [Fact]
-        public void SectionWithoutThePrinterGivesAFailedResultThatTheUserIsToldOfWithTheOrderNumber()
+        public async Task SectionWithoutThePrinterGivesAFailedResultThatTheUserIsToldOfWithTheOrderNumber()
         {
             var salad = new CookingOrderItemBuilder(terminal.AddProduct("Caesar", 400, terminal.Terrace), 1);
             var order = terminal.NewOrder();
@@ -162,7 +163,7 @@ namespace velvoBex.Net.Tests.Printing
                 Assert.True(toldEvent.Wait(TimeSpan.FromSeconds(5)));
             }
             Assert.Contains(order.Number.ToString(), told);
-            Assert.False(terminal.PrintManager.PrintDishDirect(terminal.Terrace, new Brarovo.Framework.Common.Print.Tags.Xml.Doc()).Result.Single().Success);
+            Assert.False((await terminal.PrintManager.PrintDishDirect(terminal.Terrace, new Brarovo.Framework.Common.Print.Tags.Xml.Doc())).Single().Success);
         }
 
         [Theory]
