@@ -18,8 +18,7 @@ namespace Brarovo.CashServer.Services
         /// </summary>
         public IRestaurantSection GetPointOfDocumentCreationForLocalTerminal()
         {
-            var id = services.Config.DocumentSectionId;
-            return id.HasValue ? services.ServerEntities.TryGet<RestaurantSection>(id.Value) : null;
+            return services.ServerEntities.TryGet<RestaurantSection>(services.Config.DocumentSectionId);
         }
     }
 }

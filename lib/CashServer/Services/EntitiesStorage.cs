@@ -48,6 +48,14 @@ namespace Brarovo.CashServer.Services
             return GetAll<T>(entity => ids.Contains(entity.Id));
         }
 
+        /// <summary>
+        /// Null when no id is given, as for a setting that names nothing.
+        /// </summary>
+        public T TryGet<T>(Guid? id) where T : class, IEntity
+        {
+            return id.HasValue ? TryGet<T>(id.Value) : null;
+        }
+
         public IReadOnlyList<T> GetAll<T>(Func<T, bool> predicate = null) where T : class
         {
             lock (entities)

@@ -37,7 +37,7 @@ namespace Brarovo.CashServer.Services
 
         public PrintingAgentDevice TryGetPrinter(Guid? id)
         {
-            return id.HasValue ? services.ServerEntities.TryGet<PrintingAgentDevice>(id.Value) : null;
+            return services.ServerEntities.TryGet<PrintingAgentDevice>(id);
         }
 
         public AgentDevice TryGetDevice(Guid id)

@@ -26,8 +26,7 @@ namespace Brarovo.CashServer.Services
         /// </summary>
         public IRestaurantSection TryGetFastFoodSection()
         {
-            var id = services.Config.FastFoodSectionId;
-            return id.HasValue ? services.ServerEntities.TryGet<RestaurantSection>(id.Value) : null;
+            return services.ServerEntities.TryGet<RestaurantSection>(services.Config.FastFoodSectionId);
         }
 
         /// <summary>
