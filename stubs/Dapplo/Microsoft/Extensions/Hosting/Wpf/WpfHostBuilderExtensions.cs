@@ -84,7 +84,10 @@ namespace Dapplo.Microsoft.Extensions.Hosting.Wpf
             public Task StopAsync(CancellationToken cancellationToken)
             {
                 var application = Application.Current;
-                application?.Dispatcher.Invoke(application.Shutdown);
+                if (application != null && !application.Dispatcher.HasShutdownStarted)
+                {
+                    application.Dispatcher.Invoke(application.Shutdown);
+                }
                 return Task.CompletedTask;
             }
 
