@@ -126,7 +126,6 @@ namespace Brarovo.Front.Main.MVC.States.PageStates
 					// Dictionary.Add throws if two orders share an Id, so duplicate orders abort
 					// entry.
 					lockHolders.Add(order.Id, lockHolder);
-					AddDisposable(lockHolder);
 					AddLockedObjectsToken(lockHolder.LockedObjects);
 				}
 
