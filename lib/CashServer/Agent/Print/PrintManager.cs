@@ -56,7 +56,8 @@ namespace Brarovo.CashServer.Agent.Print
         }
 
         /// <summary>
-        /// With saveToFile the sticker's text is kept in the Stickers folder of the home path as well.
+        /// With saveToFile the sticker's text is kept in the Stickers folder of the home path as well, in a
+        /// file of its own: the time, then a unique part.
         /// </summary>
         public static Task<AgentPostResult[]> PrintSticker(IRestaurantSection section, XElement document, bool saveToFile = false)
         {
@@ -70,7 +71,7 @@ namespace Brarovo.CashServer.Agent.Print
                 {
                     var folder = Path.Combine(HomePathHelper.HomePath, "Stickers");
                     Directory.CreateDirectory(folder);
-                    File.WriteAllLines(Path.Combine(folder, DateTime.Now.ToString("yyyyMMdd-HHmmss-fff") + ".txt"), LinesFor(printer, document));
+                    File.WriteAllLines(Path.Combine(folder, DateTime.Now.ToString("yyyyMMdd-HHmmss-fff") + "-" + Guid.NewGuid().ToString("N") + ".txt"), LinesFor(printer, document));
                 }
                 return t.Result;
             });
