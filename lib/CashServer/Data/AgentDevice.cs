@@ -11,6 +11,8 @@ namespace Brarovo.CashServer.Data
     /// </summary>
     public abstract class AgentDevice : IAgentDevice
     {
+        public const int DefaultTapeWidth = 42;
+
         public Guid Id { get; set; } = Guid.NewGuid();
 
         public string Name { get; set; }
@@ -20,7 +22,7 @@ namespace Brarovo.CashServer.Data
         /// <summary>
         /// Characters a line of the device's tape holds.
         /// </summary>
-        public int TapeWidth { get; set; } = 42;
+        public int TapeWidth { get; set; } = DefaultTapeWidth;
 
         [XmlIgnore]
         public abstract IPrinterDriver Driver { get; }

@@ -144,7 +144,7 @@ namespace Brarovo.CashServer.Agent.Print
         {
             var device = Services.LocalDevices.TryGetDevice(printingDeviceId)
                 ?? throw new ArgumentException("There is no printing device " + printingDeviceId + ".", nameof(printingDeviceId));
-            return TapeFor(device, document).Format();
+            return LayOut(device, document);
         }
 
         public static void OpenCashDrawer(Guid printerId)
@@ -186,15 +186,23 @@ namespace Brarovo.CashServer.Agent.Print
 
         private static IReadOnlyCollection<string> LinesFor(AgentDevice device, XElement document)
         {
-            return TapeFor(device, document).Format().Elements().Select(line => line.Value).ToList();
+            return LayOut(device, document).Elements().Select(line => line.Value).ToList();
         }
 
-        private static Tape TapeFor(AgentDevice device, XElement document)
+        private static XElement LayOut(AgentDevice device, XElement document)
         {
-            var font = new Font { Width = device.TapeWidth };
+            return LayOut(device.TapeWidth, DocumentIsStiReport(document) ? StiReportRenderer.Render(document) : document);
+        }
+
+        /// <summary>
+        /// The markup laid out on a tape of the given width: one element per line.
+        /// </summary>
+        public static XElement LayOut(int tapeWidth, XElement document)
+        {
+            var font = new Font { Width = tapeWidth };
             var tape = new Tape(new FontPack(font, font, font), CharWidthProviderFactory.Monospace, hyphenation: true);
-            tape.Print(DocumentIsStiReport(document) ? StiReportRenderer.Render(document) : document, TagSets.Full);
-            return tape;
+            tape.Print(document, TagSets.Full);
+            return tape.Format();
         }
 
         private static void LogFailure(AgentPostResult result)

@@ -1,9 +1,8 @@
 using System.Linq;
 using System.Xml.Linq;
+using Brarovo.CashServer.Agent.Print;
+using Brarovo.CashServer.Data;
 using Brarovo.CashServer.Services;
-using Brarovo.Framework.Common.Print.Tags;
-using Brarovo.Framework.Common.Print.VirtualTape;
-using Brarovo.Framework.Common.Print.VirtualTape.Fonts;
 using Brarovo.Front.Common;
 using Brarovo.Front.Controllers.Core;
 
@@ -15,16 +14,12 @@ namespace Brarovo.Front.Pages.XReportPage
     /// </summary>
     public sealed class XReportPageController : IControllerBase
     {
-        private const int DefaultTapeWidth = 42;
-
         private readonly XReportPageView view;
 
         public XReportPageController(XElement virtualXReportMarkup)
         {
-            var font = new Font { Width = ServiceFactory.Instance.LocalDevices.ReportPrinter?.TapeWidth ?? DefaultTapeWidth };
-            var tape = new Tape(new FontPack(font, font, font), CharWidthProviderFactory.Monospace, hyphenation: true);
-            tape.Print(virtualXReportMarkup, TagSets.Full);
-            view = new XReportPageView { DataContext = tape.Format().Elements().Select(line => line.Value).ToList() };
+            var tapeWidth = ServiceFactory.Instance.LocalDevices.ReportPrinter?.TapeWidth ?? AgentDevice.DefaultTapeWidth;
+            view = new XReportPageView { DataContext = PrintManager.LayOut(tapeWidth, virtualXReportMarkup).Elements().Select(line => line.Value).ToList() };
             Controller.ViewManager.ShowPageView(view);
         }
 
