@@ -61,19 +61,22 @@ namespace Brarovo.CashServer.Agent.Print
         /// </summary>
         public static Task<AgentPostResult[]> PrintSticker(IRestaurantSection section, XElement document, bool saveToFile = false)
         {
-            var task = PostToSection(section, s => s.StickerPrinterId, "sticker", document);
-            if (!saveToFile)
-                return task;
-            var printer = section == null ? null : Services.LocalDevices.TryGetPrinter(section.StickerPrinterId);
-            return task.ContinueWith(t =>
+            var printer = TryGetStickerPrinter(section);
+            if (!saveToFile || printer == null)
+                return PostToSection(section, s => s.StickerPrinterId, "sticker", document);
+            return Task.Run(() =>
             {
-                if (printer != null)
+                var lines = LinesFor(printer, document);
+                try
+                {
+                    return new[] { printer.Driver.Print(lines) };
+                }
+                finally
                 {
                     var folder = Path.Combine(HomePathHelper.HomePath, "Stickers");
                     Directory.CreateDirectory(folder);
-                    File.WriteAllLines(Path.Combine(folder, DateTime.Now.ToString("yyyyMMdd-HHmmss-fff") + "-" + Guid.NewGuid().ToString("N") + ".txt"), LinesFor(printer, document));
+                    File.WriteAllLines(Path.Combine(folder, DateTime.Now.ToString("yyyyMMdd-HHmmss-fff") + "-" + Guid.NewGuid().ToString("N") + ".txt"), lines);
                 }
-                return t.Result;
             });
         }
 
@@ -97,7 +100,7 @@ namespace Brarovo.CashServer.Agent.Print
         public static Task<AgentPostResult[]> PrintOnPrintingDevice(Guid printerId, XElement document)
         {
             var device = Services.LocalDevices.TryGetDevice(printerId);
-            return device == null ? Failed("There is no printing device " + printerId + ".") : Post(device, document);
+            return device == null ? Failed(NoDeviceText(printerId)) : Post(device, document);
         }
 
         /// <summary>
@@ -123,8 +126,13 @@ namespace Brarovo.CashServer.Agent.Print
 
         public static bool CanPrintSticker(IRestaurantSection section)
         {
-            var printer = section == null ? null : Services.LocalDevices.TryGetPrinter(section.StickerPrinterId);
+            var printer = TryGetStickerPrinter(section);
             return printer != null && printer.IsLabelPrinter;
+        }
+
+        private static PrintingAgentDevice TryGetStickerPrinter(IRestaurantSection section)
+        {
+            return section == null ? null : Services.LocalDevices.TryGetPrinter(section.StickerPrinterId);
         }
 
         public static bool IsReportPrinterSet()
@@ -143,14 +151,14 @@ namespace Brarovo.CashServer.Agent.Print
         public static XElement FormatDocumentOnPrintingDevice(Guid printingDeviceId, XElement document)
         {
             var device = Services.LocalDevices.TryGetDevice(printingDeviceId)
-                ?? throw new ArgumentException("There is no printing device " + printingDeviceId + ".", nameof(printingDeviceId));
+                ?? throw new ArgumentException(NoDeviceText(printingDeviceId), nameof(printingDeviceId));
             return LayOut(device, document);
         }
 
         public static void OpenCashDrawer(Guid printerId)
         {
             var device = Services.LocalDevices.TryGetDevice(printerId);
-            LogFailure(device == null ? AgentPostResult.Failed("There is no printing device " + printerId + ".") : device.Driver.OpenCashDrawer());
+            LogFailure(device == null ? AgentPostResult.Failed(NoDeviceText(printerId)) : device.Driver.OpenCashDrawer());
         }
 
         public static void OpenBillPrinterCashDrawer(IRestaurantSection section)
@@ -177,6 +185,11 @@ namespace Brarovo.CashServer.Agent.Print
         private static AgentPostResult[] Print(AgentDevice device, XElement document)
         {
             return new[] { device.Driver.Print(LinesFor(device, document)) };
+        }
+
+        private static string NoDeviceText(Guid deviceId)
+        {
+            return "There is no printing device " + deviceId + ".";
         }
 
         private static Task<AgentPostResult[]> Failed(string errorText)
