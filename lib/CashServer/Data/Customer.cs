@@ -18,7 +18,7 @@ namespace Brarovo.CashServer.Data
         [XmlIgnore]
         public ICounteragent LinkedCounteragent
         {
-            get { return LinkedCounteragentId.HasValue ? ServiceFactory.Instance.ServerEntities.Get<Counteragent>(LinkedCounteragentId.Value) : null; }
+            get { return ServiceFactory.Instance.ServerEntities.Get<Counteragent>(LinkedCounteragentId); }
         }
     }
 }

@@ -34,7 +34,7 @@ namespace Brarovo.CashServer.Data
         [XmlIgnore]
         public IRestaurantSection CookingPlace
         {
-            get { return CookingPlaceId.HasValue ? ServiceFactory.Instance.ServerEntities.Get<RestaurantSection>(CookingPlaceId.Value) : null; }
+            get { return ServiceFactory.Instance.ServerEntities.Get<RestaurantSection>(CookingPlaceId); }
         }
     }
 }

@@ -17,7 +17,7 @@ namespace Brarovo.CashServer.Data
         [XmlIgnore]
         public ICustomer Customer
         {
-            get { return CustomerId.HasValue ? ServiceFactory.Instance.ServerEntities.Get<Customer>(CustomerId.Value) : null; }
+            get { return ServiceFactory.Instance.ServerEntities.Get<Customer>(CustomerId); }
         }
 
         public List<Guid> TableIds { get; set; } = new List<Guid>();

@@ -56,6 +56,14 @@ namespace Brarovo.CashServer.Services
             return id.HasValue ? TryGet<T>(id.Value) : null;
         }
 
+        /// <summary>
+        /// Null when no id is given; throws when the id names no entity in the storage.
+        /// </summary>
+        public T Get<T>(Guid? id) where T : class, IEntity
+        {
+            return id.HasValue ? Get<T>(id.Value) : null;
+        }
+
         public IReadOnlyList<T> GetAll<T>(Func<T, bool> predicate = null) where T : class
         {
             lock (entities)

@@ -19,7 +19,7 @@ namespace Brarovo.CashServer.Services.TimeManagement.TimeManagementMembersAttend
         [XmlIgnore]
         public IRole Role
         {
-            get { return RoleId.HasValue ? ServiceFactory.Instance.ServerEntities.Get<Role>(RoleId.Value) : null; }
+            get { return ServiceFactory.Instance.ServerEntities.Get<Role>(RoleId); }
         }
 
         public DateTime Begin { get; set; }
