@@ -4,6 +4,7 @@ using System.Xml.Linq;
 using Brarovo.Framework.Common.Print.Tags.Xml;
 using Brarovo.Front.Common.MVCFramework.ModelInterfaces;
 using Brarovo.Front.Localization.Resources;
+using Brarovo.Front.Views.Cheques;
 
 namespace Brarovo.Front.Main.Reports
 {
@@ -23,7 +24,7 @@ namespace Brarovo.Front.Main.Reports
         {
             return new Doc(
                 new Center(ReportLocalResources.StopListReportName),
-                new Center(DateTime.Now.ToString("dd.MM.yyyy HH:mm")),
+                new Center(DateTime.Now.ToString(ChequeTemplates.TimeFormat)),
                 new Np(),
                 new Pair(ReportLocalResources.StopListProduct, ReportLocalResources.StopListRemainingAmount),
                 new Line(),
@@ -31,7 +32,7 @@ namespace Brarovo.Front.Main.Reports
                     new Cells(stopList.Items.SelectMany(item => new[]
                     {
                         new TextCell(item.Product.Name),
-                        new TextCell(item.RemainingAmount.ToString("0.###"))
+                        new TextCell(ChequeTemplates.FormatAmount(item.RemainingAmount))
                     }))),
                 new Line());
         }

@@ -6,6 +6,7 @@ using Brarovo.CashServer.Services.Data.Reports;
 using Brarovo.Data;
 using Brarovo.Framework.Common.Print.Tags.Xml;
 using Brarovo.Front.Localization.Resources;
+using Brarovo.Front.Views.Cheques;
 
 namespace Brarovo.CashServer.Reports
 {
@@ -61,9 +62,9 @@ namespace Brarovo.CashServer.Reports
                 new Pair(ReportLocalResources.HeadCashRegisterShift, cafeSession.Number.ToString()),
                 new Line(),
                 new Table(new Columns(new Column(AlignAttr.Left), new Column(AlignAttr.Right, new AutoWidthAttr())),
-                    new Cells(sums.SelectMany(sum => new[] { new TextCell(sum.PaymentType), new TextCell(sum.Sum.ToString("0.00")) }))),
+                    new Cells(sums.SelectMany(sum => new[] { new TextCell(sum.PaymentType), new TextCell(ChequeTemplates.FormatSum(sum.Sum)) }))),
                 new Line(),
-                new Pair(ReportLocalResources.Total, sums.Sum(sum => sum.Sum).ToString("0.00"))
+                new Pair(ReportLocalResources.Total, ChequeTemplates.FormatSum(sums.Sum(sum => sum.Sum)))
             };
         }
     }

@@ -12,6 +12,7 @@ using Brarovo.Framework.Common.Print.Tags.Xml;
 using Brarovo.Front.Common.MVCFramework.ModelInterfaces;
 using Brarovo.Front.Localization.Resources;
 using Brarovo.Front.Model;
+using Brarovo.Front.Views.Cheques;
 using Pair = Brarovo.Framework.Common.Print.Tags.Xml.Pair;
 
 namespace Brarovo.CashServer.Reports
@@ -106,7 +107,7 @@ namespace Brarovo.CashServer.Reports
             yield return new Np();
             if (CashRegister != null)
                 yield return new Pair(ReportLocalResources.HeadCashRegister, CashRegister.Number.ToString());
-            yield return new Pair(ReportLocalResources.ReportCreatedTimestampName, CurrentDateTime.ToString("dd.MM.yyyy HH:mm"));
+            yield return new Pair(ReportLocalResources.ReportCreatedTimestampName, CurrentDateTime.ToString(ChequeTemplates.TimeFormat));
             yield return new Pair(ReportLocalResources.ReportCreatedByEmployeeName, CurrentUserName);
             yield return new Np();
         }

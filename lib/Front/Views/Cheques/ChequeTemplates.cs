@@ -23,6 +23,8 @@ namespace Brarovo.Front.Views.Cheques
     /// </summary>
     public static partial class ChequeTemplates
     {
+        internal const string DateFormat = "dd.MM.yyyy";
+
         internal const string TimeFormat = "dd.MM.yyyy HH:mm";
 
         /// <summary>
@@ -78,7 +80,7 @@ namespace Brarovo.Front.Views.Cheques
             var company = FrontCorporatedProperties.Instance;
             return new PrintItem(GetBillSection(order.Table), new Doc(
                 new Center(ChequeLocalResources.VatInvoiceTitle),
-                new Center(string.Format(ChequeLocalResources.VatInvoiceNumberFormat, vatInvoiceParameters.Number, vatInvoiceParameters.Date.ToString("dd.MM.yyyy"))),
+                new Center(string.Format(ChequeLocalResources.VatInvoiceNumberFormat, vatInvoiceParameters.Number, vatInvoiceParameters.Date.ToString(DateFormat))),
                 GetCompanyLines(company),
                 Field(ChequeLocalResources.Buyer, vatInvoiceParameters.BuyerName),
                 Field(ChequeLocalResources.TaxpayerId, vatInvoiceParameters.BuyerTaxpayerId),

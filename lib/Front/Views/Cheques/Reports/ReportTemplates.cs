@@ -220,7 +220,7 @@ namespace Brarovo.Front.Views.Cheques.Reports
         {
             return GetSellerFields(FrontCorporatedProperties.Instance).Concat(GetOrderFields(order)).Concat(new Dictionary<string, string> {
                 ["InvoiceNumber"] = vatInvoiceParameters.Number,
-                ["InvoiceDate"] = vatInvoiceParameters.Date.ToString("dd.MM.yyyy")
+                ["InvoiceDate"] = vatInvoiceParameters.Date.ToString(ChequeTemplates.DateFormat)
             });
         }
 
@@ -238,7 +238,7 @@ namespace Brarovo.Front.Views.Cheques.Reports
             var lines = ChequeTemplates.GetBillLines(order.Items).ToList();
             return new Dictionary<string, string> {
                 ["OrderNumber"] = order.Number.ToString(),
-                ["Date"] = (order.CloseTime ?? DateTime.Now).ToString("dd.MM.yyyy"),
+                ["Date"] = (order.CloseTime ?? DateTime.Now).ToString(ChequeTemplates.DateFormat),
                 ["Items"] = string.Join("\n", lines.Select(line => string.Format(ReportLocalResources.ItemLineFormat, line.Name,
                     ChequeTemplates.FormatAmount(line.Amount), ChequeTemplates.FormatSum(line.Sum)))),
                 ["Total"] = ChequeTemplates.FormatSum(lines.Sum(line => line.Sum))
