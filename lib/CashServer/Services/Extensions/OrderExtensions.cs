@@ -8,11 +8,19 @@ namespace Brarovo.CashServer.Services.Extensions
     public static class OrderExtensions
     {
         /// <summary>
+        /// What the charged items cost.
+        /// </summary>
+        public static decimal GetChargedSum(this IBaseOrder order)
+        {
+            return order.Items.GetChargedItems().Sum(item => item.Sum);
+        }
+
+        /// <summary>
         /// What the charged items cost less what has been paid; below zero when overpaid.
         /// </summary>
         public static decimal GetUnpaidSum(this IBaseOrder order)
         {
-            return order.Items.GetChargedItems().Sum(item => item.Sum) - order.Payments.Sum(payment => payment.Sum);
+            return order.GetChargedSum() - order.Payments.Sum(payment => payment.Sum);
         }
 
         /// <summary>

@@ -75,10 +75,10 @@ namespace Brarovo.Front.Views.Cheques
                     new Left(string.Format(ChequeLocalResources.BillHeaderOrderNumberPattern, order.Number)),
                     Field(ChequeLocalResources.Address, order.Delivery.Address),
                     Field(ChequeLocalResources.DeliveryTime, order.Delivery.ExpectedTime.ToString(TimeFormat)),
-                    Field(ChequeLocalResources.Sum, FormatSum(GetBillLines(order.Items).Sum(line => line.Sum))),
+                    Field(ChequeLocalResources.Sum, FormatSum(order.GetChargedSum())),
                     new Line()
                 }),
-                Field(ChequeLocalResources.ResultSum, FormatSum(routeList.Orders.SelectMany(order => GetBillLines(order.Items)).Sum(line => line.Sum)))));
+                Field(ChequeLocalResources.ResultSum, FormatSum(routeList.Orders.Sum(order => order.GetChargedSum())))));
         }
 
         /// <summary>

@@ -10,6 +10,7 @@ using Brarovo.CashServer.Services.Data.Deliveries;
 using Brarovo.CashServer.Services.Data.Kitchen;
 using Brarovo.CashServer.Services.Data.Orders;
 using Brarovo.CashServer.Services.Print;
+using Brarovo.CashServer.Services.Extensions;
 using Brarovo.Framework.Common;
 using Brarovo.Framework.Common.Barcodes;
 using Brarovo.Front.Common.MVCFramework.ModelInterfaces;
@@ -151,12 +152,12 @@ namespace Brarovo.Front.Views.Cheques.Reports
         public static void ShowCourierRouteListReport(CourierRouteList routeList)
         {
             var orders = routeList.Orders.Select(order => string.Format(ReportLocalResources.RouteListOrderLineFormat, order.Number, order.Delivery.Address,
-                order.Delivery.ExpectedTime.ToString(ChequeTemplates.TimeFormat), ChequeTemplates.FormatSum(GetTotal(order))));
+                order.Delivery.ExpectedTime.ToString(ChequeTemplates.TimeFormat), ChequeTemplates.FormatSum(order.GetChargedSum())));
             var fields = new Dictionary<string, string> {
                 ["Courier"] = routeList.Courier.Name,
                 ["DepartureTime"] = routeList.DepartureTime.ToString(ChequeTemplates.TimeFormat),
                 ["Orders"] = string.Join("\n", orders),
-                ["Total"] = ChequeTemplates.FormatSum(routeList.Orders.Sum(GetTotal))
+                ["Total"] = ChequeTemplates.FormatSum(routeList.Orders.Sum(order => order.GetChargedSum()))
             };
             ShowReport(StiReportType.COURIER_ROUTE_LIST, ReportLocalResources.CourierRouteListTemplate, fields, false, 1);
         }
@@ -243,11 +244,6 @@ namespace Brarovo.Front.Views.Cheques.Reports
                     ChequeTemplates.FormatAmount(line.Amount), ChequeTemplates.FormatSum(line.Sum)))),
                 ["Total"] = ChequeTemplates.FormatSum(lines.Sum(line => line.Sum))
             };
-        }
-
-        private static decimal GetTotal(IBaseOrder order)
-        {
-            return ChequeTemplates.GetBillLines(order.Items).Sum(line => line.Sum);
         }
     }
 }
