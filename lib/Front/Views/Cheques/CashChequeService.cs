@@ -38,7 +38,7 @@ namespace Brarovo.Front.Views.Cheques
                 ChequeTemplates.Field(ChequeLocalResources.CashRegister, string.Format(ChequeLocalResources.CashRegisterFormat, cashRegister.Name, cashRegister.Number)),
                 new Left(string.Format(ChequeLocalResources.BillHeaderOrderNumberPattern, order.Number)),
                 new Line(),
-                prepays.Select(prepay => ChequeTemplates.Field(prepay.PaymentType.Name + " " + prepay.Currency.Name, ChequeTemplates.FormatSum(prepay.Sum))),
+                ChequeTemplates.GetPaymentLines(prepays.Select(prepay => (prepay.PaymentType.Name + " " + prepay.Currency.Name, prepay.Sum))),
                 new Line(),
                 ChequeTemplates.Field(ChequeLocalResources.ResultSum, ChequeTemplates.FormatSum(prepays.Sum(prepay => prepay.Sum))));
         }

@@ -24,7 +24,7 @@ namespace Brarovo.Front.Views.Cheques
             return new PrintItem(GetBillSection(order.Table), new Doc(
                 new Center(ChequeLocalResources.DeliveryBillTitle),
                 delivery.RepeatDeliveryBillNumber > 0 ? new Center(string.Format(ChequeLocalResources.RepeatPrintNumberFormat, delivery.RepeatDeliveryBillNumber)) : null,
-                GetOrderHeader(order.Number, order.Table, order.Waiter, DateTime.Now),
+                GetOrderHeader(order.Number, order.Table, order.Waiter?.Name, DateTime.Now),
                 Field(ChequeLocalResources.Customer, customer?.Name),
                 Field(ChequeLocalResources.Phone, customer?.Phone),
                 Field(ChequeLocalResources.Address, delivery.Address),

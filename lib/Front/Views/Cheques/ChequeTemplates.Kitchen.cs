@@ -88,7 +88,7 @@ namespace Brarovo.Front.Views.Cheques
         {
             return new PrintItem(GetBillSection(kitchenOrder.Table), new Doc(
                 new Center(ChequeLocalResources.CookingCompletedTitle),
-                GetOrderHeader(kitchenOrder.Number, kitchenOrder.Table, kitchenOrder.Waiter, DateTime.Now),
+                GetOrderHeader(kitchenOrder.Number, kitchenOrder.Table, kitchenOrder.Waiter?.Name, DateTime.Now),
                 new Line(),
                 GetAmountTable(cookingItems.Select(cookingItem => (cookingItem.Item.Product.Name, cookingItem.Amount)))));
         }
@@ -131,7 +131,7 @@ namespace Brarovo.Front.Views.Cheques
                 isRepeatPrint ? new Center(ChequeLocalResources.RepeatPrint) : null,
                 new Center(section.Name),
                 Field(ChequeLocalResources.ChequeNumber, printerCounter.GetNextNumber(section).ToString()),
-                GetOrderHeader(order.Number, order.Table, waiter, DateTime.Now),
+                GetOrderHeader(order.Number, order.Table, waiter?.Name, DateTime.Now),
                 new Line(),
                 body));
         }

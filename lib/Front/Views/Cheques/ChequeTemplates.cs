@@ -35,7 +35,7 @@ namespace Brarovo.Front.Views.Cheques
             // The markup is made when the factory is called, so the bill shows the order as it is then.
             return () => new PrintItem(GetBillSection(order.Table), new Doc(
                 new Center(ChequeLocalResources.BillTitle),
-                GetOrderHeader(order.Number, order.Table, order.Waiter, DateTime.Now),
+                GetOrderHeader(order.Number, order.Table, order.Waiter?.Name, DateTime.Now),
                 Field(ChequeLocalResources.Cashier, user.Name),
                 new Line(),
                 GetSumLines(GetBillLines(products ?? order.Items))));
@@ -46,7 +46,7 @@ namespace Brarovo.Front.Views.Cheques
             return new Doc(
                 GetCashMemoHeader(),
                 Field(ChequeLocalResources.CafeSession, cafeSession.Number.ToString()),
-                GetOrderHeader(order.Number, order.Table, order.Waiter, order.CloseTime ?? DateTime.Now),
+                GetOrderHeader(order.Number, order.Table, order.Waiter?.Name, order.CloseTime ?? DateTime.Now),
                 new Line(),
                 GetSumLines(GetBillLines(order.Items)),
                 GetPaymentLines(order.Payments.Select(payment => (payment.BaseType.Name, payment.Sum))));
@@ -56,9 +56,7 @@ namespace Brarovo.Front.Views.Cheques
         {
             return new Doc(
                 GetCashMemoHeader(),
-                new Left(string.Format(ChequeLocalResources.BillHeaderOrderNumberPattern, order.Number)),
-                Field(ChequeLocalResources.Waiter, order.WaiterName),
-                Field(ChequeLocalResources.Time, order.CloseTime.ToString(TimeFormat)),
+                GetOrderHeader(order.Number, null, order.WaiterName, order.CloseTime),
                 new Line(),
                 GetSumLines(order.Items.Select(item => (item.Name, item.Amount, item.Sum))),
                 GetPaymentLines(order.Payments.Select(payment => (payment.PaymentTypeName, payment.Sum))));
@@ -155,12 +153,12 @@ namespace Brarovo.Front.Views.Cheques
                 ?? ServiceFactory.Instance.Documents.GetPointOfDocumentCreationForLocalTerminal();
         }
 
-        private static IEnumerable<XElement> GetOrderHeader(int number, ITable table, IUser waiter, DateTime time)
+        private static IEnumerable<XElement> GetOrderHeader(int number, ITable table, string waiterName, DateTime time)
         {
             yield return new Left(string.Format(ChequeLocalResources.BillHeaderOrderNumberPattern, number));
             if (table != null)
                 yield return new Left(string.Format(ChequeLocalResources.TableNumberFormat, table.Number));
-            yield return Field(ChequeLocalResources.Waiter, waiter?.Name);
+            yield return Field(ChequeLocalResources.Waiter, waiterName);
             yield return Field(ChequeLocalResources.Time, time.ToString(TimeFormat));
         }
 
@@ -172,7 +170,7 @@ namespace Brarovo.Front.Views.Cheques
             yield return Field(ChequeLocalResources.ResultSum, FormatSum(list.Sum(line => line.Sum)));
         }
 
-        private static IEnumerable<XElement> GetPaymentLines(IEnumerable<(string Name, decimal Sum)> payments)
+        internal static IEnumerable<XElement> GetPaymentLines(IEnumerable<(string Name, decimal Sum)> payments)
         {
             return payments.Select(payment => Field(payment.Name, FormatSum(payment.Sum)));
         }
