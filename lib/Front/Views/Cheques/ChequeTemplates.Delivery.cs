@@ -45,7 +45,7 @@ namespace Brarovo.Front.Views.Cheques
                     new Center(string.Format(ChequeLocalResources.BillHeaderOrderNumberPattern, order.Number)),
                     Field(ChequeLocalResources.Customer, customer?.Name),
                     Field(ChequeLocalResources.Address, order.Delivery.Address),
-                    GetStickerItemLines(entry.Item))))
+                    GetStickerItemLines(entry.Item.Product, entry.Item.Amount))))
                 .ToList();
         }
 
@@ -59,7 +59,7 @@ namespace Brarovo.Front.Views.Cheques
                 .Select((entry, index) => new PrintItem(entry.Section, new Doc(
                     new Center(string.Format(ChequeLocalResources.BillHeaderOrderNumberPattern, order.Order.Number)),
                     order.Order.Table == null ? null : new Center(string.Format(ChequeLocalResources.TableNumberFormat, order.Order.Table.Number)),
-                    GetStickerItemLines(entry.Item),
+                    GetStickerItemLines(entry.Item.Product, entry.Item.Amount),
                     new Center(string.Format(ChequeLocalResources.StickerNumberFormat, stickerNumber + index, stickerCount)))))
                 .ToList();
         }
@@ -91,9 +91,9 @@ namespace Brarovo.Front.Views.Cheques
                 .Concat(modifiers.Select(pair => (pair.Second.GetCookingPlace(), (IOrderItem)pair.Second)));
         }
 
-        private static object[] GetStickerItemLines(IOrderItem item)
+        private static object[] GetStickerItemLines(IProduct product, decimal amount)
         {
-            return new object[] { new Left(item.Product.Name), Field(ChequeLocalResources.Amount, FormatAmount(item.Amount)) };
+            return new object[] { new Left(product.Name), Field(ChequeLocalResources.Amount, FormatAmount(amount)) };
         }
     }
 }

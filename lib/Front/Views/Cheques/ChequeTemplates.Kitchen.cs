@@ -103,8 +103,7 @@ namespace Brarovo.Front.Views.Cheques
             var entry = (IKitchenOrderItem)modifier ?? item;
             var sticker = new Doc(
                 GetOrderHeader(kitchenOrder.Number, kitchenOrder.Table, null, DateTime.Now),
-                new Left(entry.Product.Name),
-                Field(ChequeLocalResources.Amount, FormatAmount(entry.Amount)));
+                GetStickerItemLines(entry.Product, entry.Amount));
             var copies = count.HasValue ? (int)count.Value : ReportTemplates.GetCopiesCount(entry, null);
             return Enumerable.Range(0, copies).Select(_ => new PrintItem(entry.Kitchen, sticker)).ToList();
         }
