@@ -140,7 +140,7 @@ namespace Brarovo.Front.Views.Cheques.Reports
 
         public static void ShowDeliveryInvoiceReport(IDeliveryOrder order, ICustomer customer, bool printA4Silent)
         {
-            var fields = GetSellerFields(FrontCorporatedProperties.Instance).Concat(GetOrderFields(order)).Concat(new Dictionary<string, string> {
+            var fields = GetSellerAndOrderFields(FrontCorporatedProperties.Instance, order).Concat(new Dictionary<string, string> {
                 ["CustomerName"] = customer?.Name,
                 ["Phone"] = customer?.Phone,
                 ["Address"] = order.Delivery.Address,
@@ -210,7 +210,7 @@ namespace Brarovo.Front.Views.Cheques.Reports
 
         private static Dictionary<string, string> GetCounteragentDocumentFields(IDeliveryOrder order, ICustomer customer, FrontCorporatedProperties corporatedProperties)
         {
-            var fields = GetSellerFields(corporatedProperties).Concat(GetOrderFields(order)).ToDictionary(field => field.Key, field => field.Value);
+            var fields = GetSellerAndOrderFields(corporatedProperties, order);
             fields["BuyerName"] = customer.LinkedCounteragent.Name;
             fields["BuyerTaxpayerId"] = customer.LinkedCounteragent.TaxpayerId;
             fields["Address"] = order.Delivery.Address;
@@ -219,25 +219,19 @@ namespace Brarovo.Front.Views.Cheques.Reports
 
         private static IEnumerable<KeyValuePair<string, string>> GetVatInvoiceFields(VatInvoiceParameters vatInvoiceParameters, IBaseOrder order)
         {
-            return GetSellerFields(FrontCorporatedProperties.Instance).Concat(GetOrderFields(order)).Concat(new Dictionary<string, string> {
+            return GetSellerAndOrderFields(FrontCorporatedProperties.Instance, order).Concat(new Dictionary<string, string> {
                 ["InvoiceNumber"] = vatInvoiceParameters.Number,
                 ["InvoiceDate"] = vatInvoiceParameters.Date.ToString(ChequeTemplates.DateFormat)
             });
         }
 
-        private static Dictionary<string, string> GetSellerFields(FrontCorporatedProperties corporatedProperties)
-        {
-            return new Dictionary<string, string> {
-                ["CompanyName"] = corporatedProperties.CompanyName,
-                ["LegalName"] = corporatedProperties.LegalName,
-                ["TaxpayerId"] = corporatedProperties.TaxpayerId
-            };
-        }
-
-        private static Dictionary<string, string> GetOrderFields(IBaseOrder order)
+        private static Dictionary<string, string> GetSellerAndOrderFields(FrontCorporatedProperties corporatedProperties, IBaseOrder order)
         {
             var lines = ChequeTemplates.GetBillLines(order.Items).ToList();
             return new Dictionary<string, string> {
+                ["CompanyName"] = corporatedProperties.CompanyName,
+                ["LegalName"] = corporatedProperties.LegalName,
+                ["TaxpayerId"] = corporatedProperties.TaxpayerId,
                 ["OrderNumber"] = order.Number.ToString(),
                 ["Date"] = (order.CloseTime ?? DateTime.Now).ToString(ChequeTemplates.DateFormat),
                 ["Items"] = string.Join("\n", lines.Select(line => string.Format(ReportLocalResources.ItemLineFormat, line.Name,
