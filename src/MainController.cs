@@ -61,6 +61,7 @@ namespace Brarovo.Front.Main
             ServiceFactory.Instance.Users.Login(user);
             logoutTimer.Start();
             Log.Info("User logged in: " + user.Name);
+            GoToStart();
         }
 
         public void LogOut()

@@ -5,7 +5,6 @@ using Brarovo.Front.Common;
 using Brarovo.Front.Controllers;
 using Brarovo.Front.Controllers.Core;
 using Brarovo.Front.Main;
-using Brarovo.Front.Main.MVC.Screens.States;
 
 namespace Brarovo.Front.Pages.StartPage
 {
@@ -26,7 +25,7 @@ namespace Brarovo.Front.Pages.StartPage
                     CompanyName = FrontCorporatedProperties.Instance.CompanyName,
                     Employees = services.ServerEntities.GetAll<IUser>(user => user.IsEmployee),
                     CurrentUserName = services.Users.ActiveSession?.User.Name,
-                    LoginCommand = new DelegateCommand(user => Login((IUser)user)),
+                    LoginCommand = new DelegateCommand(user => MainControllerInstance.Instance.Login((IUser)user)),
                     LogoutCommand = new DelegateCommand(_ => MainControllerInstance.Instance.LogOut())
                 }
             };
@@ -36,13 +35,6 @@ namespace Brarovo.Front.Pages.StartPage
         public void Dispose()
         {
             view.DataContext = null;
-        }
-
-        private static void Login(IUser user)
-        {
-            MainControllerInstance.Instance.Login(user);
-            Controller.ViewManager.NavigateTo(new StartScreenState());
-            Controller.ViewManager.DisableGoBack();
         }
     }
 }

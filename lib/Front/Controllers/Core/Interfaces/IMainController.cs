@@ -8,7 +8,7 @@ namespace Brarovo.Front.Controllers.Core.Interfaces
     public interface IMainController : IMainControllerBase
     {
         /// <summary>
-        /// The user starts working; they are logged out after the configured idle time.
+        /// The user starts working, on the start screen; they are logged out after the configured idle time.
         /// </summary>
         void Login(IUser user);
 
