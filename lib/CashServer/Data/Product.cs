@@ -3,16 +3,12 @@ using System.Linq;
 using System.Xml.Serialization;
 using Brarovo.CashServer.Services;
 using Brarovo.CashServer.Services.Data;
+using Brarovo.Framework.Common.Barcodes;
 
 namespace Brarovo.CashServer.Data
 {
     public class Product : IProduct
     {
-        /// <summary>
-        /// In-store barcodes hold the article number in five digits.
-        /// </summary>
-        private const int BarcodeNumLength = 5;
-
         public Guid Id { get; set; } = Guid.NewGuid();
 
         public string Name { get; set; }
@@ -28,7 +24,7 @@ namespace Brarovo.CashServer.Data
         [XmlIgnore]
         public bool IsValidForBarcode
         {
-            get { return !string.IsNullOrEmpty(Num) && Num.Length <= BarcodeNumLength && Num.All(char.IsDigit); }
+            get { return !string.IsNullOrEmpty(Num) && Num.Length <= BarcodeExtensions.ProductNumLength && Num.All(char.IsDigit); }
         }
 
         [XmlIgnore]

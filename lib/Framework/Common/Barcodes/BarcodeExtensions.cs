@@ -9,6 +9,11 @@ namespace Brarovo.Framework.Common.Barcodes
     /// </summary>
     public static class BarcodeExtensions
     {
+        /// <summary>
+        /// Digits of the article number in an in-store barcode.
+        /// </summary>
+        public const int ProductNumLength = 5;
+
         private const string WeightPrefix = "21";
         private const string PiecePrefix = "22";
 
@@ -29,12 +34,12 @@ namespace Brarovo.Framework.Common.Barcodes
         public static string GetInStoreProductNum(string code)
         {
             var inStore = BarcodeEan13.IsValid(code) && (code.StartsWith(WeightPrefix) || code.StartsWith(PiecePrefix));
-            return inStore ? code.Substring(2, 5) : null;
+            return inStore ? code.Substring(WeightPrefix.Length, ProductNumLength) : null;
         }
 
         private static BarcodeEan13 Create(string prefix, string productNum, int quantity)
         {
-            var digits = prefix + productNum.PadLeft(5, '0') + quantity.ToString("00000", CultureInfo.InvariantCulture);
+            var digits = prefix + productNum.PadLeft(ProductNumLength, '0') + quantity.ToString("00000", CultureInfo.InvariantCulture);
             return new BarcodeEan13(digits + BarcodeEan13.GetCheckDigit(digits));
         }
     }
