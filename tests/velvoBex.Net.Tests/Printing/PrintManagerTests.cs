@@ -133,9 +133,7 @@ namespace velvoBex.Net.Tests.Printing
             terminal.PrintManager.PrintCashMemo(twice, session, 2);
             Assert.Throws<ArgumentOutOfRangeException>(() => terminal.PrintManager.PrintCashMemo(twice, session, -1));
 
-            var register = Terminal.WaitFor(terminal.CashRegister, "Olivier");
-            for (var deadline = DateTime.Now.AddSeconds(5); CountOf("Olivier", register) < 2 && DateTime.Now < deadline; Thread.Sleep(20))
-                register = Terminal.Read(terminal.CashRegister);
+            var register = Terminal.WaitFor(terminal.CashRegister, content => CountOf("Olivier", content) >= 2, "two cash memos");
             Assert.Equal(2, CountOf("Olivier", register));
             Assert.DoesNotContain("#" + none.Number, register);
         }

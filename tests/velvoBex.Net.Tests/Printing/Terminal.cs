@@ -124,14 +124,19 @@ namespace velvoBex.Net.Tests.Printing
         /// </summary>
         public static string WaitFor(AgentDevice device, string text)
         {
+            return WaitFor(device, content => content.Contains(text), "\"" + text + "\"");
+        }
+
+        public static string WaitFor(AgentDevice device, Func<string, bool> received, string what)
+        {
             var content = string.Empty;
             for (var deadline = DateTime.Now.AddSeconds(5); DateTime.Now < deadline; Thread.Sleep(20))
             {
                 content = Read(device);
-                if (content.Contains(text))
+                if (received(content))
                     return content;
             }
-            throw new Xunit.Sdk.XunitException("Port " + device.Name + " did not receive \"" + text + "\"; it holds:\n" + content);
+            throw new Xunit.Sdk.XunitException("Port " + device.Name + " did not receive " + what + "; it holds:\n" + content);
         }
 
         public static string Read(AgentDevice device)
