@@ -823,7 +823,7 @@ namespace Brarovo.Front.Main.MVC {
             // markup is sent without this check.
             if(PrintManagerBase.DocumentIsStiReport(document)) {
                 if(!PrintManagerBase.CanPrintSticker(section)) {
-                    throw new InvalidOperationException("Can't print Stimulsoft sticker for section '" + section.Name + "': section not exists, or does not have supported barcode printer.");
+                    throw new InvalidOperationException("Can't print Stimulsoft sticker for section '" + section?.Name + "': section not exists, or does not have supported barcode printer.");
                 }
                 return PrintManagerBase.PrintSticker(section, document).ContinueWithStandardPrintContinuation();
             }
