@@ -39,7 +39,7 @@ namespace Brarovo.Front.Main.Reports
 
         public override string Category { get { return ReportCategories.Rescue; } }
 
-        public override ReportRequirements Requirements { get { return ReportRequirements.Nothing; } }
+        public override ReportRequirements Requirements { get { return ReportRequirements.None; } }
 
         public override ICashRegister CashRegister
         {
