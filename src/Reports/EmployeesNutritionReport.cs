@@ -127,6 +127,7 @@ namespace Brarovo.Front.Main.Reports
                         // On failure the model gets empty data for the interval, so later lookups
                         // find no employee rather than stale data.
                         UiDispatcher.Execute(() => employeeAttendances.SetEmptyData(interval));
+                        attendanceWasReceived = false;
                         Log.Error("Receiving attendances data failed.", e);
                     });
             }
@@ -238,7 +239,7 @@ namespace Brarovo.Front.Main.Reports
             // ms.
             TimeSpan totalTime = TimeSpan.FromMilliseconds(model.Attendances.Sum(attendanceModel =>
                 {
-                    if (attendanceModel.Confirmed.Length != null
+                    if (attendanceModel.Confirmed?.Length != null
                         && attendanceModel.Confirmed.Begin >= dateBegin)
                         return attendanceModel.Confirmed.Length.Value.TotalMilliseconds;
                     if (!attendanceModel.IsHandMade
