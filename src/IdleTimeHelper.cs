@@ -41,9 +41,9 @@ namespace Brarovo.Front.Main
             if (!GetLastInputInfo(ref lastInputInfo))
                 return TimeSpan.Zero;
             TimeStamp now = TimeStamp.Now();
-            TimeSpan idleTimerMethod1 = now - TimeStamp.FromTicksCount(lastInputInfo.TickCount);
-            TimeSpan idleTimerMethod2 = now - lastAltInputTime;
-            return TimeSpanUtils.Min(idleTimerMethod1, idleTimerMethod2);
+            TimeSpan systemInputIdleTime = now - TimeStamp.FromTicksCount(lastInputInfo.TickCount);
+            TimeSpan altInputIdleTime = now - lastAltInputTime;
+            return TimeSpanUtils.Min(systemInputIdleTime, altInputIdleTime);
         }
 
         public static void ResetIdleTime()

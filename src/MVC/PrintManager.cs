@@ -265,7 +265,7 @@ namespace Brarovo.Front.Main.MVC {
             PrintBanquetServiceCheque(order, products, true, printerCounter);
         }
 
-        private static void PrintBanquetServiceCheque(IBaseOrder order, IReadOnlyCollection<ICookingOrderItem> @products, bool isRepeatPrint, IPrinterCounter printerCounter) {
+        private static void PrintBanquetServiceCheque(IBaseOrder order, IReadOnlyCollection<ICookingOrderItem> products, bool isRepeatPrint, IPrinterCounter printerCounter) {
             if(order == null)
                 throw new ArgumentNullException("order");
             // products is dereferenced without a null check, so a null argument fails with
@@ -796,11 +796,11 @@ namespace Brarovo.Front.Main.MVC {
             if(payments.Count() != 1) {
                 return false;
             }
-            var archivePaymentItem = payments.Single().BaseType as ICreditPaymentType;
+            var creditPaymentType = payments.Single().BaseType as ICreditPaymentType;
             // The single payment must be a credit type enabled for counteragent delivery. It must
             // also not generate its own sales document, otherwise those documents would be
             // produced twice.
-            return archivePaymentItem != null && archivePaymentItem.UseInDeliveryForCounteragents && !archivePaymentItem.IsGenerateSalesDocument;
+            return creditPaymentType != null && creditPaymentType.UseInDeliveryForCounteragents && !creditPaymentType.IsGenerateSalesDocument;
         }
         public bool IsReportPrinterSet() {
             return PrintManagerBase.IsReportPrinterSet();

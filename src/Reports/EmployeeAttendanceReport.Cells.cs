@@ -9,7 +9,7 @@ namespace Brarovo.Front.Main.Reports
         /// <summary>
         /// One attendance's row of the employee's table: its begin and end, and its accounted time.
         /// </summary>
-        private XElement[] gw(IAttendanceModel attendance)
+        private XElement[] GetAttendanceCells(IAttendanceModel attendance)
         {
             return new XElement[]
             {

@@ -177,7 +177,7 @@ namespace Brarovo.Front.Main.Reports
 
             return new Cells(new object[]
                     {
-                        attendances.SelectMany(gw),
+                        attendances.SelectMany(GetAttendanceCells),
                         new Cell(new ColSpanAttr(0), new Np()),//нулевая ширина для центрирования дальнейшей суммы
                         new TextCell(ReportLocalResources.AttendanceAccountedTotal),
                         new TextCell(SpanToString(attendances.Select(a => a.AccountedTime).Sum()))

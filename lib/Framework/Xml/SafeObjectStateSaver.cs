@@ -24,7 +24,7 @@ namespace Brarovo.Framework.Xml
         /// T; a broken file with no readable backup gives null. Each missing or broken file is one
         /// event of the log.
         /// </summary>
-        public static (LoadState state, IReadOnlyCollection<LoggingEvent> log) TryLoadFromFileSafeWithLogEvents<T>(string path, out T state)
+        public static (LoadState loadState, IReadOnlyCollection<LoggingEvent> log) TryLoadFromFileSafeWithLogEvents<T>(string path, out T state)
             where T : class, new()
         {
             var log = new List<LoggingEvent>();

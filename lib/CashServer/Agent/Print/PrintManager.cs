@@ -158,7 +158,7 @@ namespace Brarovo.CashServer.Agent.Print
         public static void OpenCashDrawer(Guid printerId)
         {
             var device = Services.LocalDevices.TryGetDevice(printerId);
-            LogFailure(device == null ? AgentPostResult.Failed(NoDeviceText(printerId)) : device.Driver.OpenCashDrawer());
+            LogCashDrawerFailure(device == null ? AgentPostResult.Failed(NoDeviceText(printerId)) : device.Driver.OpenCashDrawer());
         }
 
         public static void OpenBillPrinterCashDrawer(IRestaurantSection section)
@@ -166,7 +166,7 @@ namespace Brarovo.CashServer.Agent.Print
             if (section.BillPrinterId.HasValue)
                 OpenCashDrawer(section.BillPrinterId.Value);
             else
-                LogFailure(AgentPostResult.Failed("Section '" + section.Name + "' has no bill printer."));
+                LogCashDrawerFailure(AgentPostResult.Failed("Section '" + section.Name + "' has no bill printer."));
         }
 
         private static Task<AgentPostResult[]> PostToSection(IRestaurantSection section, Func<IRestaurantSection, Guid?> printerId, string printerKind, XElement document)
@@ -218,7 +218,7 @@ namespace Brarovo.CashServer.Agent.Print
             return tape.Format();
         }
 
-        private static void LogFailure(AgentPostResult result)
+        private static void LogCashDrawerFailure(AgentPostResult result)
         {
             if (!result.Success)
                 Log.Warn("Cash drawer was not opened: " + result.ErrorText);
