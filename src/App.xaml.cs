@@ -101,8 +101,7 @@ namespace Brarovo.Front.Main
 
         private void App_Exit(object sender, ExitEventArgs e)
         {
-            var instance = CardProcessor.Instance;
-            ((CardProcessorBase)instance).Detach();
+            CardProcessor.Instance.Detach();
             mainController.Dispose();
             LogFactory.Instance.GetLogger(typeof(App)).Info("Application closed");
         }

@@ -95,14 +95,13 @@ namespace Brarovo.Front.Main {
 					? CultureInfo.GetCultureInfo("ar-001")
 					: CultureInfo.GetCultureInfo("ar-AE");
 			}
-			var actualCulture = currentCulture;
 			// A case-insensitive match keeps the value: "en-us" stays when the culture is "en-US".
 			// A null or different tag is replaced by the culture's language.
 			return currentLanguage == null || CultureInfo.InvariantCulture.CompareInfo.Compare(
 				currentLanguage.IetfLanguageTag,
-				actualCulture.Name,
+				currentCulture.Name,
 				CompareOptions.IgnoreCase) != 0
-					? XmlLanguage.GetLanguage(actualCulture.Name)
+					? XmlLanguage.GetLanguage(currentCulture.Name)
 					: currentLanguage;
 		}
 

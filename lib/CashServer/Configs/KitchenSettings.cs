@@ -12,7 +12,7 @@ namespace Brarovo.CashServer.Configs
         [XmlIgnore]
         public TimeSpan? KitchenCloseDeletedDishPopUpDuration
         {
-            get { return KitchenCloseDeletedDishPopUpSeconds.HasValue ? TimeSpan.FromSeconds(KitchenCloseDeletedDishPopUpSeconds.Value) : (TimeSpan?)null; }
+            get { return KitchenCloseDeletedDishPopUpSeconds.HasValue ? TimeSpan.FromSeconds(KitchenCloseDeletedDishPopUpSeconds.Value) : null; }
         }
 
         // XmlSerializer cannot write a TimeSpan, so the XML holds the seconds.

@@ -25,7 +25,7 @@ namespace Brarovo.CashServer.Data
         [XmlIgnore]
         public IReadOnlyCollection<ITable> Tables
         {
-            get { return TableIds.Select(id => (ITable)ServiceFactory.Instance.ServerEntities.Get<RestaurantTable>(id)).ToList(); }
+            get { return TableIds.Select(id => ServiceFactory.Instance.ServerEntities.Get<RestaurantTable>(id)).ToList(); }
         }
 
         public DateTime EstimatedStartTime { get; set; }

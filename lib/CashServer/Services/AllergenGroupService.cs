@@ -18,7 +18,7 @@ namespace Brarovo.CashServer.Services
         public IReadOnlyList<IAllergenGroup> GetAllergenGroupsForProduct(Guid productId)
         {
             return services.ServerEntities.GetAll<ProductAllergenGroup>(link => link.ProductId == productId)
-                .Select(link => (IAllergenGroup)services.ServerEntities.Get<AllergenGroup>(link.AllergenGroupId))
+                .Select(link => services.ServerEntities.Get<AllergenGroup>(link.AllergenGroupId))
                 .ToList();
         }
     }

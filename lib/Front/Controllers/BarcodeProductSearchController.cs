@@ -17,7 +17,7 @@ namespace Brarovo.Front.Controllers
         {
             SearchScope = searchScope;
             GetFilteredProducts = () => ServiceFactory.Instance.ServerEntities.GetAll<IProduct>()
-                .Select(product => (IProductModel)new ProductModel(product))
+                .Select(product => new ProductModel(product))
                 .Where(productTreeFilter.IsVisible);
         }
 

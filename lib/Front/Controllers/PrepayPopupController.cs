@@ -44,7 +44,7 @@ namespace Brarovo.Front.Controllers
         {
             if (!ok)
             {
-                popup.Close(takesPrepay ? PrepayPopupCloseType.Cancel : (object)null);
+                popup.Close(takesPrepay ? PrepayPopupCloseType.Cancel : null);
                 return;
             }
             if (model.SelectedItem == null || model.Sum <= 0)

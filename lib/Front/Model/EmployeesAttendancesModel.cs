@@ -24,8 +24,8 @@ namespace Brarovo.Front.Model
             {
                 var shifts = shiftsByUser[user.Id].ToList();
                 var userAttendances = attendancesByUser[user.Id].OrderBy(attendance => attendance.Begin)
-                    .Select(attendance => (IAttendanceModel)new AttendanceModel(attendance, shifts)).ToList();
-                return (IEmployeeModel)new EmployeeModel(user.Name, userAttendances);
+                    .Select(attendance => new AttendanceModel(attendance, shifts)).ToList();
+                return new EmployeeModel(user.Name, userAttendances);
             }).ToList();
         }
 

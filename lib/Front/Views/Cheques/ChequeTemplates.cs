@@ -196,7 +196,7 @@ namespace Brarovo.Front.Views.Cheques
         {
             return new[] { company.CompanyName, company.LegalName }
                 .Where(name => !string.IsNullOrEmpty(name))
-                .Select(name => (XElement)new Center(name))
+                .Select(name => new Center(name))
                 .Append(Field(ChequeLocalResources.TaxpayerId, company.TaxpayerId));
         }
 

@@ -266,7 +266,7 @@ namespace Brarovo.Front.Main.MVC.States.PageStates
 				}
 
 				view.Uninitialize();
-				((FrameworkElement)View).DataContext = null;
+				View.DataContext = null;
 			}));
 
 			// Only logged; a prepay that failed on another cash register does not block the page.
